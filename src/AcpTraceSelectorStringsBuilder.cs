@@ -64,6 +64,45 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         }
 
         /// <summary>
+        /// This is used to get selector strings in string format from this object: per subblock,
+        /// the carrier selectors first and then the offset selectors (EUTRA, UTRA and GSM counts
+        /// summed).
+        /// </summary>
+        public string[] GetSelectorStrings(IDriverOperations driverOperations)
+        {
+            var selectorStrings = new List<string>();
+            var modeOperations = ((RFSigAn.IDriverOperations)driverOperations).ModeOperations;
+            int numberOfSubblocks = (int)((IntegerAttribute)_numberOfSubblockAttribute).CurrentValue;
+
+            for (int subblockIndex = 0; subblockIndex < numberOfSubblocks; subblockIndex++)
+            {
+                var subblockSelectorString = new Dictionary<string, int>(GetSubblockDictionary(_subblockBaseSelectorString, subblockIndex, _subblockSpecifier));
+
+                // The count attributes are matched to the subblock by their position, one per
+                // subblock.
+                int numberOfCarriers = (int)((IntegerAttribute)_numberOfCarriersAttributes.ElementAt(subblockIndex)).CurrentValue;
+                for (int carrierIndex = 0; carrierIndex < numberOfCarriers; carrierIndex++)
+                {
+                    modeOperations.GetSelectorString(GetCarrierOffsetDictionary(subblockSelectorString, subblockIndex, carrierIndex, _subblockSpecifier, _carrierSpecifier), out var selector, null);
+                    selectorStrings.Add(selector);
+                }
+
+                // Offsets come after the carriers of the same subblock; FetchAbsolutePowerTrace
+                // relies on this order.
+                int numberOfOffsets = (int)((IntegerAttribute)_numberOfEUTRAOffsetsAttributes.ElementAt(subblockIndex)).CurrentValue
+                    + (int)((IntegerAttribute)_numberOfUTRAOffsetsAttributes.ElementAt(subblockIndex)).CurrentValue
+                    + (int)((IntegerAttribute)_numberOfGSMOffsetsAttributes.ElementAt(subblockIndex)).CurrentValue;
+                for (int offsetIndex = 0; offsetIndex < numberOfOffsets; offsetIndex++)
+                {
+                    modeOperations.GetSelectorString(GetCarrierOffsetDictionary(subblockSelectorString, subblockIndex, offsetIndex, _subblockSpecifier, _offsetSpecifier), out var selector, null);
+                    selectorStrings.Add(selector);
+                }
+            }
+
+            return selectorStrings.ToArray();
+        }
+
+        /// <summary>
         /// Returns a new dictionary, so the shared base selector stays unchanged. For example, base
         /// {A=1} with subblock index 2 gives {A=1, subblock=2}; an existing subblock key is
         /// overwritten rather than duplicated.

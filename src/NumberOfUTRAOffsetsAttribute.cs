@@ -16,6 +16,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         private readonly string _linkDirectionAttributeTag = AttributeTag.LinkDirection.ToString();
         IEnumAttribute<long> _linkDirectionAttribute;
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="NumberOfUTRAOffsetsAttribute" /> class for the given subblock.
+        /// </summary>
+        /// <param name="index">Subblock index</param>
+        public NumberOfUTRAOffsetsAttribute(int index) : base(AttributeAccess.ConfigurationOnly, UpdateBehavior.Constructive, 3149882, new DefaultSelectorStringBuilder(new Dictionary<string, int> { { "LTESignal", 0 }, { "LTEsubblock", index } }), true, false, "Number of UTRA Offsets", AttributeTag.ACP_Offset_NumberofUTRAOffsets.ToString(), "Subblock Configurations", new AcpNumberOfUTRAOffsetsStateChecker(), 1, new DefaultMetricUnitsChecker(), new DefaultIntegerRangeChecker(0, int.MaxValue))
+        {
+        }
+
         /// <inheritdoc/>
         public override void CheckForConfigure(IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> attributes, IEnumerable<InstrumentFramework.RFSigAn.IDriverAttribute> changedAttributes, IDeviceCapabilities deviceCapabilities, InstrumentFramework.IDriverOperations driverOperations)
         {

@@ -24,9 +24,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
 
         #region Constructor
 
-        public LegacyFrequencyStateChecker(string legacyFrequencyAuthoredTag, bool valueDeterminingVisibility)
+        public LegacyFrequencyStateChecker(string legacyFrequencyAuthoredTag, bool parentReflectsConflict)
         {
-            _valueDeterminingVisibility = valueDeterminingVisibility;
+            _valueDeterminingVisibility = parentReflectsConflict;
             _legacyFrequencyAuthoredTag = legacyFrequencyAuthoredTag;
         }
 

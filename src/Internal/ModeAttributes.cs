@@ -4,7 +4,6 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.RFmx.LteMX;
-using NationalInstruments.RFmx.LteMX.Grpc;
 using System.Linq;
 #nullable disable
 

@@ -152,8 +152,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             {
                 new SubblockFrequencyAttribute(
                     selectorStringBuilder: new DefaultSelectorStringBuilder(selectorApplicationDictionary),
-                    folder: SubblockFolder,
-                    defaultValue: index > 0 ? 30000000 : 0)
+                    grouping: SubblockFolder,
+                    value: index > 0 ? 30000000 : 0)
             };
 
             // The Center Frequency range is unbounded, while Center Frequency for Limits below is
@@ -308,10 +308,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // Cell ID depends on both auto DMRS detection and downlink auto cell ID detection, on
             // top of the LTE bandwidth rule.
             var autoAttributeAndLinkDirectionBasedStateChecker = new AutoAttributesAndLinkDirectionBasedStateChecker(
-                autoAttributeTag: AttributeTag.ComponentCarrier_AutoDMRSDetectionEnabled.ToString(),
-                autoCellIDDetectionAttributeTag: AttributeTag.ComponentCarrier_Downlink_AutoCellIDDetectionEnabled.ToString(),
-                downlinkLinkDirectionAttributeTag: AttributeTag.LinkDirection.ToString(),
-                stateChecker: LTEVisiblityStateChecker);
+                uplinkAutoAttributeTag: AttributeTag.ComponentCarrier_AutoDMRSDetectionEnabled.ToString(),
+                downlinkAutoAttributeTag: AttributeTag.ComponentCarrier_Downlink_AutoCellIDDetectionEnabled.ToString(),
+                linkDirectionTag: AttributeTag.LinkDirection.ToString(),
+                baseResultStateChecker: LTEVisiblityStateChecker);
             // The LAA checkers differ in gating. The first requires only TDD, the second requires
             // TDD and uplink, and the third requires TDD and downlink.
             var duplexSchemeTypeStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd);

@@ -147,5 +147,50 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Resources {
                 return ResourceManager.GetString("SEMCompositeMask", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Channel Power.
+        /// </summary>
+        internal static string ChannelPower {
+            get {
+                return ResourceManager.GetString("ChannelPower", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to CHP.
+        /// </summary>
+        internal static string CHP {
+            get {
+                return ResourceManager.GetString("CHP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ModAcc.
+        /// </summary>
+        internal static string ModAcc {
+            get {
+                return ResourceManager.GetString("ModAcc", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Spectral Emission Mask.
+        /// </summary>
+        internal static string SpectralEmissionMask {
+            get {
+                return ResourceManager.GetString("SpectralEmissionMask", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to SEM.
+        /// </summary>
+        internal static string SEM {
+            get {
+                return ResourceManager.GetString("SEM", resourceCulture);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RFmxLte.Rpc;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal;
@@ -112,13 +111,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
             return results;
         }
 
-        /// <summary>
-        /// Channel power here has no repeated setting collections, so an empty sequence is
-        /// returned.
-        /// </summary>
         public override IEnumerable<IRepeatedAttributesCollection> CreateAttributeCollections(AttributeCreationInfo attributeCreationInfo)
         {
-            return Enumerable.Empty<IRepeatedAttributesCollection>();
+            return MeasurementRepeatedAttributesCollections.CreateRepeatedAttributesCollections();
         }
 
         public override IEnumerable<IRepeatedAttributesCollection> CreateResultCollections()
@@ -133,6 +128,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
             // Every created trace is visible by default; the same sequence is stored and returned.
             _defaultVisibleTraces = traces;
             return traces;
+        }
+
+        protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
+        {
+            // The formatter decides how the default result tables display values.
+            return CreateDefaultResultsTablesGroupings(new MeasurementResultsFormatter());
         }
     }
 }

@@ -94,5 +94,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
 
             return traces;
         }
+
+        protected override IEnumerable<IResultsTablesGrouping> CreateResultsTablesGroupings()
+        {
+            // The formatter decides how the default result tables display values.
+            return CreateDefaultResultsTablesGroupings(new MeasurementResultsFormatter());
+        }
     }
 }

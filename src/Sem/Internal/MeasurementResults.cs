@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
-using NationalInstruments.InstrumentFramework.RFmx.RFSigAn.Configuration;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal

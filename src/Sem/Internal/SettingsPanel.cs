@@ -1,8 +1,6 @@
 using NationalInstruments.InstrumentFramework.RFmx.Mode;
-using NationalInstruments.InstrumentFramework.RFmx.Plugin.Internal;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
-using NationalInstruments.InstrumentFramework.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
