@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework
         public string Label { get; }
         public string Description { get; }
         public IEnumerable<IDriverAttribute> AttributesDeterminingAvailability { get; }
-        public bool IsAvailable => AttributesDeterminingAvailability.All(x => x.Value is bool on && on);
+        public bool IsAvailable => AttributesDeterminingAvailability.All(x => !(x.Value is bool on) || on);
 
         public IEnumerable<TraceAttribute> TraceAttributes =>
             _attributes.OfType<TraceAttribute>().Concat(_collection == null ? Enumerable.Empty<TraceAttribute>() : Collect(_collection)).ToList();
