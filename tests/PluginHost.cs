@@ -9,6 +9,9 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.RFmx.InstrMX;
 
+// The plug-in keeps static state (as a host that builds one mode at a time allows), so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Lte.Tests
 {
     /// <summary>Does the host's part: composes the plug-in through MEF, builds the mode and measurements, opens a session.</summary>
