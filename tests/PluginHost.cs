@@ -57,11 +57,35 @@ namespace Lte.Tests
             Assert(Get(tag, path).TrySetValue(value, out var error), error);
         }
 
-        public bool Visible(IDriverAttribute attribute, IEnumerable<IDriverAttribute> context = null)
+        /// <summary>What the host does before writing: lets dependent attributes follow the changed ones (twice, to reach new instances).</summary>
+        public void CheckForConfigure(params string[] changedTags)
         {
-            attribute.StateChecker.CheckState(context ?? All.Select(x => x.Attribute).ToList(), null, out var visible, out _);
-            return visible;
+            for (var pass = 0; pass < 2; pass++)
+            {
+                var attributes = All.Select(x => x.Attribute).ToList();
+                var changed = attributes.Where(x => changedTags.Contains(x.Tag)).ToList();
+                attributes.ForEach(attribute => attribute.CheckForConfigure(attributes, changed, null, Driver));
+            }
         }
+
+        public bool Visible(IDriverAttribute attribute) => State(attribute).Visible;
+
+        public (bool Visible, bool Enabled) State(IDriverAttribute attribute)
+        {
+            attribute.StateChecker.CheckState(All.Select(x => x.Attribute).ToList(), null, out var visible, out var enabled);
+            return (visible, enabled);
+        }
+
+        /// <summary>Queries a trace attribute as the host does when it plots the trace.</summary>
+        public TraceAttribute Fetch(IMeasurement measurement, string traceTag)
+        {
+            var trace = measurement.Traces.SelectMany(t => t.TraceAttributes).First(t => t.Tag == traceTag);
+            trace.UpdateRequiredAttributes(All.Select(x => x.Attribute).ToList());
+            trace.Query(Driver);
+            return trace;
+        }
+
+        public static IDictionary<string, int> Context(IDriverAttribute attribute) => ((IRFmxAttribute)attribute).SelectorStringDictionary;
 
         public static IEnumerable<(IDriverAttribute Attribute, string Path)> Flatten(IRepeatedAttributesCollection collection, string path)
         {

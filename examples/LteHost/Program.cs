@@ -39,6 +39,7 @@ internal static class Program
         measurements.ForEach(m => m.Build(modeAttributes));
 
         // 3. Apply Tag=value or Tag@i/j=value (index path through the repeated collections).
+        var changed = new List<IDriverAttribute>();
         foreach (var setting in settings)
         {
             var parts = setting.Split(new[] { '=' }, 2);
@@ -51,6 +52,8 @@ internal static class Program
                 Console.WriteLine($"Refused {setting}: no value");
             else if (!attribute.TrySetValue(parts[1], out var error))
                 Console.WriteLine($"Refused {setting}: {error}");
+            else
+                changed.Add(attribute);
         }
 
         // 4. Open a session, configure, run.
@@ -60,10 +63,22 @@ internal static class Program
         if (options.TryGetValue("readings", out var readings))
             session.LoadReadings(readings);
         var driver = new DriverOperations(operations, session);
+        // Let attributes that depend on others (offset counts, resets on a link direction change) follow
+        // the changes; a second pass reaches the attributes of instances the first one added.
+        for (var pass = 0; pass < 2; pass++)
+        {
+            var current = Everything(modeAttributes, modeCollections, measurements).Select(x => x.Attribute).ToList();
+            current.ForEach(attribute => attribute.CheckForConfigure(current, changed, null, driver));
+        }
         var all = Everything(modeAttributes, modeCollections, measurements).Select(x => x.Attribute).ToList();
         var overriding = modeFactory.GetAttributesThatOverrideDriverDefault(modeAttributes.Concat(measurements.SelectMany(m => m.Attributes)).GroupBy(x => x.Tag).ToDictionary(x => x.Key, x => x.First()), modeCollections.ToDictionary(x => x.ValueIdentificationAttribute.Tag)).ToList();
+        // The host writes the attributes that are shown and editable; a result or trace is only read.
         foreach (var attribute in overriding.Concat(all.Except(overriding)).Where(x => !x.IsResult && !(x is TraceAttribute)))
-            attribute.Configure(driver);
+        {
+            attribute.StateChecker.CheckState(all, null, out var visible, out var editable);
+            if (visible && editable)
+                attribute.Configure(driver);
+        }
         operations.Commit("");
         operations.Initiate();
         operations.WaitForMeasurementComplete(10, null);
@@ -109,7 +124,7 @@ internal static class Program
                     continue;
                 result.Query(driver);
                 var selector = result.SelectorStringBuilder.GetSelectorString(driver, null);
-                Console.WriteLine($"  result {result.Tag} [{selector}] = {result.FormattedValue}");
+                Console.WriteLine($"  result {result.Tag} [{selector}] = {(result.QueryStatus == 0 ? result.FormattedValue : "no reading")}");
             }
             foreach (var trace in measurement.Traces.Where(t => t.IsAvailable))
             {

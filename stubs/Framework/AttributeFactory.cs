@@ -316,7 +316,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         /// <summary>Sum of the integer attributes with the identifiers under the same context.</summary>
         public static IntegerAttribute CreateCumulativeIntegerAttribute(AttributeAccess access, UpdateBehavior behavior, int[] instrIds, IDictionary<string, int> signalTypesWithId, bool validForAllSignalTypesAndSubInstances,
             string name, string tag, string folder, IStateChecker stateChecker, long defaultValue)
-            => Integer(access, behavior, 0, signalTypesWithId, name, tag, folder, stateChecker, defaultValue, new DefaultMetricUnitsChecker(), null, false);
+            => new CumulativeIntegerAttribute(access, behavior, instrIds, Context(signalTypesWithId), name, tag, folder, stateChecker, defaultValue);
 
         public static TraceAttribute CreateFloatSpectrumAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, AttributeFactory.FetchSpectrumDelegate fetch, IUnitsChecker unitsChecker)

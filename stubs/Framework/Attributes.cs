@@ -112,6 +112,9 @@ namespace NationalInstruments.InstrumentFramework
         public bool IsResult => Access != AttributeAccess.ReadWrite && Access != AttributeAccess.ConfigurationOnly && Identifier != 0;
         public event EventHandler ValueChanged;
 
+        /// <summary>What the last query answered: 0 when the analyser had a value, else its error code.</summary>
+        public int QueryStatus { get; private set; } = -1;
+
         public virtual T CurrentValue
         {
             get => _currentValue;
@@ -161,7 +164,8 @@ namespace NationalInstruments.InstrumentFramework
             if (Identifier == 0)
                 return;
             var selector = SelectorStringBuilder.GetSelectorString((RFmx.RFSigAn.IDriverOperations)driverOperations, null);
-            if (driverOperations.GetAttribute(selector, Identifier, out var value) == 0)
+            QueryStatus = driverOperations.GetAttribute(selector, Identifier, out var value);
+            if (QueryStatus == 0)
                 CurrentValue = (T)ConvertValue(value);
         }
 
@@ -254,6 +258,28 @@ namespace NationalInstruments.InstrumentFramework
         }
     }
 
+    /// <summary>
+    /// The sum of the integer attributes with the given identifiers under the same context; the host
+    /// recomputes it when it checks attributes for configuration.
+    /// </summary>
+    public sealed class CumulativeIntegerAttribute : IntegerAttribute
+    {
+        private readonly int[] _identifiers;
+
+        public CumulativeIntegerAttribute(AttributeAccess access, UpdateBehavior behavior, int[] identifiers, ISelectorStringBuilder selectorStringBuilder, string name, string tag, string folder, IStateChecker stateChecker, long defaultValue)
+            : base(access, behavior, 0, selectorStringBuilder, false, false, name, tag, folder, stateChecker, defaultValue, new DefaultMetricUnitsChecker(), null)
+        {
+            _identifiers = identifiers;
+        }
+
+        public override void CheckForConfigure(IEnumerable<IDriverAttribute> attributes, IEnumerable<IDriverAttribute> changedAttributes, IDeviceCapabilities deviceCapabilities, IDriverOperations driverOperations)
+        {
+            var summed = attributes.OfType<IntegerAttribute>().Where(x => _identifiers.Contains(x.Identifier) && AttributeUtility.CompareRfmxSelectorString(x, SelectorStringDictionary)).ToList();
+            if (summed.Count > 0)
+                CurrentValue = summed.Sum(x => x.CurrentValue);
+        }
+    }
+
     /// <summary>Enum attribute: a value map from the written value to its label.</summary>
     public class EnumAttribute<T> : DriverAttribute<T>, IEnumAttribute<T>
     {
@@ -338,6 +364,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         object Value { get; }
         string FormattedValue { get; }
         bool IsResult { get; }
+        int QueryStatus { get; }
         event EventHandler ValueChanged;
         bool TrySetValue(string text, out string error);
         void Configure(InstrumentFramework.IDriverOperations driverOperations, IChannelParameters channelParameter = null);

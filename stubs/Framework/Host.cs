@@ -294,6 +294,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     public sealed class DriverOperations : IDriverOperations
     {
         private readonly RFmxLteMX _signal;
+        private readonly HashSet<int> _writtenPerSubblock = new HashSet<int>();
 
         public DriverOperations(IModeOperations modeOperations, RFmxInstrMX session)
         {
@@ -306,12 +307,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public RFmxInstrMX Session { get; }
 
+        /// <summary>Whether a legacy per-subblock centre frequency attribute was written under a subblock selector.</summary>
         public bool IsAnyLegacyCenterFrequencyAttributesAuthored()
-            => ModeOperations is ILegacyFrequencyOperations legacy && legacy.LegacyPerSubblockAttributeIds.Any(id => _signal.GetDouble("", id, out _) == 0);
+            => ModeOperations is ILegacyFrequencyOperations legacy && legacy.LegacyPerSubblockAttributeIds.Any(_writtenPerSubblock.Contains);
 
         public int SetAttribute(string selectorString, int identifier, object value)
         {
             var selector = SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString);
+            if (selector.Split('/').Any(part => part.StartsWith("subblock", StringComparison.OrdinalIgnoreCase)))
+                _writtenPerSubblock.Add(identifier);
             switch (value)
             {
                 case bool b: return _signal.SetBoolean(selector, identifier, b);
@@ -378,13 +382,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static IDriverAttribute GetAttributeFromTag(this IEnumerable<IDriverAttribute> attributes, string tag)
             => attributes.FirstOrDefault(attribute => attribute.Tag == tag) ?? throw new KeyNotFoundException($"No attribute with tag {tag}");
 
-        /// <summary>The attribute with the tag whose selector context contains the given context.</summary>
+        /// <summary>The attribute with the tag whose selector context the given context contains.</summary>
         public static IDriverAttribute GetAttributeFromTagAndSelectorString(IEnumerable<IDriverAttribute> attributes, string tag, IDictionary<string, int> selectorString)
             => attributes.OfType<IRFmxAttribute>().FirstOrDefault(attribute => attribute.Tag == tag && CompareRfmxSelectorString(attribute, selectorString))
                ?? throw new KeyNotFoundException($"No attribute with tag {tag} under the given selector");
 
+        /// <summary>Whether the given context contains the attribute's context (a subblock attribute serves its carriers).</summary>
         public static bool CompareRfmxSelectorString(IRFmxAttribute attribute, IDictionary<string, int> selectorString)
-            => selectorString.All(part => attribute.SelectorStringDictionary.TryGetValue(part.Key, out var index) && index == part.Value);
+            => attribute.SelectorStringDictionary.All(part => selectorString.TryGetValue(part.Key, out var index) && index == part.Value);
 
         /// <summary>The parent index attribute's context with one more specifier.</summary>
         public static IDictionary<string, int> AppendSelectorString(IDriverAttribute parentIndexAttribute, string specifier, int index)
