@@ -1,5 +1,6 @@
 // Stand-in for the host application's repeated collections: a collection builds one group per
 // index through the plug-in's create-instance delegate and grows or shrinks with its count attribute.
+// Two versions name the factory's parameters differently; each calling form has its overload.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +34,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute indexAttribute, IDriverAttribute indexAttributeBeforeAllOtherAttributes, CreateInstanceDelegate instanceCreationDelegate)
             => new RepeatedAttributesCollection(indexAttribute, indexAttributeBeforeAllOtherAttributes, instanceCreationDelegate);
 
-        public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute indexAttribute, IDriverAttribute valueIdentificationAttribute, CreateInstanceDelegate createInstanceDelegate, bool unused = false)
+        public static IRepeatedAttributesCollection CreateRepeatedAttributesCollection(IDriverAttribute indexAttribute, IDriverAttribute valueIdentificationAttribute, CreateInstanceDelegate createInstanceDelegate, CallingForm1 callingForm = default)
             => new RepeatedAttributesCollection(indexAttribute, valueIdentificationAttribute, createInstanceDelegate);
 
         private sealed class RepeatedAttributesCollection : IRepeatedAttributesCollection
