@@ -411,11 +411,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     /// <summary>Value maps shared by the modes.</summary>
     public static class Constants
     {
+        /// <summary>Whether only limited configuration changes are made between runs (off or on).</summary>
         public static IDictionary<long, string> DefaultLimitedConfigurationChangeAttributeSupportedEnumValuePairs { get; } = new Dictionary<long, string>
         {
-            { 0, "Disabled" }, { 1, "No Change" }, { 2, "Frequency" }, { 3, "Reference Level" }, { 4, "Frequency and Reference Level" }, { 5, "Selected Ports, Frequency and Reference Level" }
+            { 0, "Disabled" }, { 1, "Enabled" }
         };
 
+        /// <summary>Digital edge trigger sources: the PXI trigger lines.</summary>
         public static IDictionary<string, string> DigitalEdgeSourceValuesDictionary { get; } =
             Enumerable.Range(0, 8).ToDictionary(i => "PXI_Trig" + i, i => "PXI_Trig" + i);
     }
