@@ -19,6 +19,7 @@ namespace Lte.Tests
             var power = host.Get("CHP_Results_ComponentCarrier_AbsolutePower", "0/0");
             power.Query(host.Driver);
             Assert.Equal(-12.5, (double)power.Value);
+            Assert.Equal(0, PluginHost.Context(host.Get("CHP_SubblockIntegrationBandwidth", "0"))["LTEsubblock"]);
             Assert.Equal(0, PluginHost.Context(host.Get("CHP_ComponentCarrier_IntegrationBandwidth", "0/0"))["LTEcarrier"]);
             Assert.False(host.Get("CHP_Averaging_Count").TrySetValue("0", out _));
         }
