@@ -51,15 +51,6 @@ namespace NationalInstruments.RFmx.InstrMX
             Readings.Load(path);
         }
 
-        /// <summary>A scalar result reading for (selector string, attribute id), as a number.</summary>
-        public int GetReading(string selectorString, int attributeId, out double value)
-        {
-            value = 0;
-            if (!Readings.TryGet(selectorString, attributeId, out var text))
-                return Status.NoValue;
-            return Readings.TryParseDouble(text, out value) ? Status.Success : Status.BadValue;
-        }
-
         /// <summary>A scalar result reading for (selector string, attribute id), as written in the file.</summary>
         public int GetReading(string selectorString, int attributeId, out string value)
         {

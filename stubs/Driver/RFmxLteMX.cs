@@ -36,12 +36,12 @@ namespace NationalInstruments.RFmx.LteMX
         {
             _session = session;
             SignalName = signalName;
-            Acp = new RFmxLteMXAcp(this);
-            Chp = new RFmxLteMXChp(this);
-            ModAcc = new RFmxLteMXModAcc(this);
-            Obw = new RFmxLteMXObw(this);
-            Pvt = new RFmxLteMXPvt(this);
-            Sem = new RFmxLteMXSem(this);
+            Acp = new RFmxLteMXMeasurement<RFmxLteMXAcpResults>(new RFmxLteMXAcpResults(this));
+            Chp = new RFmxLteMXMeasurement<RFmxLteMXChpResults>(new RFmxLteMXChpResults(this));
+            ModAcc = new RFmxLteMXMeasurement<RFmxLteMXModAccResults>(new RFmxLteMXModAccResults(this));
+            Obw = new RFmxLteMXMeasurement<RFmxLteMXObwResults>(new RFmxLteMXObwResults(this));
+            Pvt = new RFmxLteMXMeasurement<RFmxLteMXPvtResults>(new RFmxLteMXPvtResults(this));
+            Sem = new RFmxLteMXMeasurement<RFmxLteMXSemResults>(new RFmxLteMXSemResults(this));
         }
 
         internal string SignalName { get; }
@@ -51,17 +51,17 @@ namespace NationalInstruments.RFmx.LteMX
 
         internal Readings Readings => _session.Readings;
 
-        public RFmxLteMXAcp Acp { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXAcpResults> Acp { get; }
 
-        public RFmxLteMXChp Chp { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXChpResults> Chp { get; }
 
-        public RFmxLteMXModAcc ModAcc { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXModAccResults> ModAcc { get; }
 
-        public RFmxLteMXObw Obw { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXObwResults> Obw { get; }
 
-        public RFmxLteMXPvt Pvt { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXPvtResults> Pvt { get; }
 
-        public RFmxLteMXSem Sem { get; }
+        public RFmxLteMXMeasurement<RFmxLteMXSemResults> Sem { get; }
 
         #region Selector strings
         public static string BuildResultString(string resultName)
@@ -116,14 +116,6 @@ namespace NationalInstruments.RFmx.LteMX
         public int SetBoolean(string selectorString, int attributeId, bool value) => Set(selectorString, attributeId, value);
 
         public int SetString(string selectorString, int attributeId, string value) => Set(selectorString, attributeId, value);
-
-        public int GetDouble(string selectorString, int attributeId, out double value) => Get(selectorString, attributeId, out value);
-
-        public int GetInt32(string selectorString, int attributeId, out int value) => Get(selectorString, attributeId, out value);
-
-        public int GetInt64(string selectorString, int attributeId, out long value) => Get(selectorString, attributeId, out value);
-
-        public int GetBoolean(string selectorString, int attributeId, out bool value) => Get(selectorString, attributeId, out value);
 
         public int GetString(string selectorString, int attributeId, out string value)
         {

@@ -7,11 +7,12 @@ using NationalInstruments.RFmx.InstrMX;
 
 namespace NationalInstruments.RFmx.LteMX
 {
-    public class RFmxLteMXAcp
+    /// <summary>One measurement of the signal; its fetches are under Results.</summary>
+    public sealed class RFmxLteMXMeasurement<TResults>
     {
-        internal RFmxLteMXAcp(RFmxLteMX signal) { Results = new RFmxLteMXAcpResults(signal); }
+        internal RFmxLteMXMeasurement(TResults results) { Results = results; }
 
-        public RFmxLteMXAcpResults Results { get; }
+        public TResults Results { get; }
     }
 
     public class RFmxLteMXAcpResults
@@ -27,13 +28,6 @@ namespace NationalInstruments.RFmx.LteMX
             => _readings.Spectrum(selectorString, "AbsolutePowersTrace[" + traceIndex + "]", out absolutePowersTrace);
     }
 
-    public class RFmxLteMXChp
-    {
-        internal RFmxLteMXChp(RFmxLteMX signal) { Results = new RFmxLteMXChpResults(signal); }
-
-        public RFmxLteMXChpResults Results { get; }
-    }
-
     public class RFmxLteMXChpResults
     {
         private readonly TraceReadings _readings;
@@ -44,13 +38,6 @@ namespace NationalInstruments.RFmx.LteMX
             => _readings.Spectrum(selectorString, "Spectrum", out spectrum);
     }
 
-    public class RFmxLteMXObw
-    {
-        internal RFmxLteMXObw(RFmxLteMX signal) { Results = new RFmxLteMXObwResults(signal); }
-
-        public RFmxLteMXObwResults Results { get; }
-    }
-
     public class RFmxLteMXObwResults
     {
         private readonly TraceReadings _readings;
@@ -59,13 +46,6 @@ namespace NationalInstruments.RFmx.LteMX
 
         public int FetchSpectrum(string selectorString, double timeout, ref Spectrum<float> spectrum)
             => _readings.Spectrum(selectorString, "Spectrum", out spectrum);
-    }
-
-    public class RFmxLteMXSem
-    {
-        internal RFmxLteMXSem(RFmxLteMX signal) { Results = new RFmxLteMXSemResults(signal); }
-
-        public RFmxLteMXSemResults Results { get; }
     }
 
     public class RFmxLteMXSemResults
@@ -81,13 +61,6 @@ namespace NationalInstruments.RFmx.LteMX
         }
     }
 
-    public class RFmxLteMXPvt
-    {
-        internal RFmxLteMXPvt(RFmxLteMX signal) { Results = new RFmxLteMXPvtResults(signal); }
-
-        public RFmxLteMXPvtResults Results { get; }
-    }
-
     public class RFmxLteMXPvtResults
     {
         private readonly TraceReadings _readings;
@@ -99,13 +72,6 @@ namespace NationalInstruments.RFmx.LteMX
             var status = _readings.Waveform(selectorString, "SignalPowerTrace.SignalPower", out signalPower);
             return TraceReadings.Worse(status, _readings.Waveform(selectorString, "SignalPowerTrace.AbsoluteLimit", out absoluteLimit));
         }
-    }
-
-    public class RFmxLteMXModAcc
-    {
-        internal RFmxLteMXModAcc(RFmxLteMX signal) { Results = new RFmxLteMXModAccResults(signal); }
-
-        public RFmxLteMXModAccResults Results { get; }
     }
 
     public class RFmxLteMXModAccResults

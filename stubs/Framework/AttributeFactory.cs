@@ -71,9 +71,6 @@ namespace NationalInstruments.InstrumentFramework
             _fetch = fetch;
         }
 
-        /// <summary>The status the last fetch returned.</summary>
-        public int FetchStatus { get; private set; }
-
         /// <summary>The selector strings the last fetch asked for.</summary>
         public string[] SelectorStrings { get; private set; } = new string[0];
 
@@ -91,12 +88,6 @@ namespace NationalInstruments.InstrumentFramework
 
         public override void Configure(IDriverOperations driverOperations, IChannelParameters channelParameter = null)
         {
-        }
-
-        internal IEnumerable<TraceData> Record(int status, IEnumerable<TraceData> traces)
-        {
-            FetchStatus = status;
-            return traces;
         }
 
         protected override bool TryParse(string text, out IReadOnlyList<TraceData> value, out string error)
@@ -154,13 +145,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static IntegerAttribute CreateIntegerAttribute<TStateChecker, TContext, TAccess, TBehavior>(TAccess access, TBehavior behavior, int instrId, TContext signalTypesWithId, bool selectorForSingleNamedInstance, bool performAcquisition, string name, string newTag, string folder, TStateChecker stateChecker, long defaultValue, IUnitsChecker unitsChecker, IRangeChecker<long> rangeChecker, bool isInitializedMinimumSetOfAttributes) where TStateChecker : IStateChecker where TContext : IDictionary<string, int> where TAccess : struct where TBehavior : struct
             => Integer((AttributeAccess)(object)access, (UpdateBehavior)(object)behavior, instrId, signalTypesWithId, name, newTag, folder, stateChecker, defaultValue, unitsChecker, rangeChecker, false);
 
-        public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> signalTypesWithId, bool validForAllSignalTypesAndSubInstances, bool displayOnlyOncePerChannel, string name, string newTag, string folder, IStateChecker stateChecker, IDictionary<T, string> mappings, T originalValueAsLong, bool updateValueDuringCommit, bool updateValueDuringCommit13)
+        public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> signalTypesWithId, bool validForAllSignalTypesAndSubInstances, bool displayOnlyOncePerChannel, string name, string newTag, string folder, IStateChecker stateChecker, IDictionary<T, string> mappings, T originalValueAsLong, bool updateValueDuringCommit, bool isGlobal)
             => Enum(access, behavior, instrId, signalTypesWithId, name, newTag, folder, stateChecker, mappings, originalValueAsLong);
 
         public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> signalTypesWithId, bool supportsComposite, bool isHidden, string name, string newTag, string folder, IStateChecker stateChecker, IDictionary<T, string> mappings, T defaultValue, bool isResult, bool isInitializable, CallingForm1 callingForm = default)
             => Enum(access, behavior, instrId, signalTypesWithId, name, newTag, folder, stateChecker, mappings, defaultValue);
 
-        public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess accessType, UpdateBehavior updateBehavior, int attributeId, IDictionary<string, int> attributeIdsByPropertyNames, bool coerce, bool readFromDevice, string displayName, string tag, string folder, IStateChecker stateChecker, IDictionary<T, string> valuesById, T defaultValue, bool updateValueDuringCommit, bool updateValueDuringCommit13, CallingForm2 callingForm = default)
+        public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess accessType, UpdateBehavior updateBehavior, int attributeId, IDictionary<string, int> attributeIdsByPropertyNames, bool coerce, bool readFromDevice, string displayName, string tag, string folder, IStateChecker stateChecker, IDictionary<T, string> valuesById, T defaultValue, bool updateValueDuringCommit, bool isGlobal, CallingForm2 callingForm = default)
             => Enum(accessType, updateBehavior, attributeId, attributeIdsByPropertyNames, displayName, tag, folder, stateChecker, valuesById, defaultValue);
 
         public static EnumAttribute<T> CreateEnumAttribute<T>(AttributeAccess attributeAccessBehavior, UpdateBehavior updateBehavior, int id, IDictionary<string, int> selectorStringSetting, bool isVectorCapable, bool isShortName, string name, string tag, string folder, IStateChecker stateChecker, IDictionary<T, string> valueMap, T defaultValue, bool isFetchable, bool isGlobal, CallingForm3 callingForm = default)
@@ -320,65 +311,45 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 
         public static TraceAttribute CreateFloatSpectrumAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, AttributeFactory.FetchSpectrumDelegate fetch, IUnitsChecker unitsChecker)
-        {
-            TraceAttribute attribute = null;
-            attribute = new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, null, (driver, selectors) =>
+            => new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, null, (driver, selectors) =>
             {
                 Spectrum<float> spectrum = null;
-                var status = fetch(driver, selectors[0], Timeout, ref spectrum);
-                return attribute.Record(status, new[] { TraceData.From(name, spectrum) });
+                fetch(driver, selectors[0], Timeout, ref spectrum);
+                return new[] { TraceData.From(name, spectrum) };
             });
-            return attribute;
-        }
 
         public static TraceAttribute CreateFloatSpectrumArrayAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, ISelectorStringsBuilder selectorStringsBuilder, FetchSpectrumArrayDelegate fetch, IUnitsChecker unitsChecker)
-        {
-            TraceAttribute attribute = null;
-            attribute = new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
+            => new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
             {
-                var status = fetch(driver, selectors, Timeout, out var spectrums);
-                return attribute.Record(status, (spectrums ?? new Spectrum<float>[0]).Select(x => TraceData.From(name, x)));
+                fetch(driver, selectors, Timeout, out var spectrums);
+                return (spectrums ?? new Spectrum<float>[0]).Select(x => TraceData.From(name, x));
             });
-            return attribute;
-        }
 
         public static TraceAttribute CreateFloatWaveformAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, FetchAnalogWaveformDelegate fetch, IUnitsChecker unitsChecker, Units xUnits, double defaultValue)
-        {
-            TraceAttribute attribute = null;
-            attribute = new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, null, (driver, selectors) =>
+            => new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, null, (driver, selectors) =>
             {
                 AnalogWaveform<float> waveform = null;
-                var status = fetch(driver, selectors[0], Timeout, ref waveform);
-                return attribute.Record(status, new[] { TraceData.From(name, waveform) });
+                fetch(driver, selectors[0], Timeout, ref waveform);
+                return new[] { TraceData.From(name, waveform) };
             });
-            return attribute;
-        }
 
         public static TraceAttribute CreateComplexSingleArrayAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, ISelectorStringsBuilder selectorStringsBuilder, FetchComplexTraceArrayDelegate fetch, IUnitsChecker unitsChecker, IEnumerable<string> plotLegendLabels)
-        {
-            TraceAttribute attribute = null;
-            attribute = new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
+            => new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
             {
-                var status = fetch(driver, selectors, Timeout, out var constellations);
-                return attribute.Record(status, (constellations ?? Enumerable.Empty<GenericWaveform<ComplexSingle>>()).Select(TraceData.From));
+                fetch(driver, selectors, Timeout, out var constellations);
+                return (constellations ?? Enumerable.Empty<GenericWaveform<ComplexSingle>>()).Select(TraceData.From);
             });
-            return attribute;
-        }
 
         public static TraceAttribute CreatePointWaveformArrayAttribute(AttributeAccess access, UpdateBehavior behavior, int instrId, IDictionary<string, int> dictionaryOfContext, bool secondaryCalculationPersistence,
             string name, string tag, string folder, IStateChecker stateChecker, ISelectorStringsBuilder selectorStringsBuilder, FetchPointArrayDelegate fetch, IUnitsChecker unitsChecker, Units xUnits, IEnumerable<string> plotLegendLabels)
-        {
-            TraceAttribute attribute = null;
-            attribute = new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
+            => new TraceAttribute(access, behavior, dictionaryOfContext, name, tag, folder, stateChecker, unitsChecker, selectorStringsBuilder, (driver, selectors) =>
             {
-                var status = fetch(driver, selectors, Timeout, out var waveforms);
-                return attribute.Record(status, (waveforms ?? Enumerable.Empty<PointWaveform>()).Select(TraceData.From));
+                fetch(driver, selectors, Timeout, out var waveforms);
+                return (waveforms ?? Enumerable.Empty<PointWaveform>()).Select(TraceData.From);
             });
-            return attribute;
-        }
 
     }
 }

@@ -86,19 +86,16 @@ namespace NationalInstruments.InstrumentFramework
             string name, string tag, string folder, IStateChecker stateChecker, T defaultValue)
         {
             Access = access;
-            Behavior = behavior;
             Identifier = identifier;
             SelectorStringBuilder = selectorStringBuilder ?? new EmptySelectorStringBuilder();
             Name = name;
             Tag = tag;
             Folder = folder;
             StateChecker = stateChecker ?? new DefaultStateChecker();
-            DefaultValue = defaultValue;
             _currentValue = defaultValue;
         }
 
         public AttributeAccess Access { get; }
-        public UpdateBehavior Behavior { get; }
         public int Identifier { get; }
         public string Name { get; }
         public string Tag { get; }
@@ -106,7 +103,6 @@ namespace NationalInstruments.InstrumentFramework
         public IStateChecker StateChecker { get; }
         public ISelectorStringBuilder SelectorStringBuilder { get; }
         public IDictionary<string, int> SelectorStringDictionary => (SelectorStringBuilder as DefaultSelectorStringBuilder)?.Context ?? new Dictionary<string, int>();
-        public T DefaultValue { get; }
         public IUnitsChecker UnitsChecker { get; set; }
         public IDoubleFormatter Formatter { get; set; }
         public bool IsResult => Access != AttributeAccess.ReadWrite && Access != AttributeAccess.ConfigurationOnly && Identifier != 0;

@@ -271,18 +271,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     /// <summary>Units chosen by another attribute (EVM, power, level type, reference level): unknown until the host resolves them.</summary>
     public class SelectedUnitsChecker : IUnitsChecker
     {
-        public SelectedUnitsChecker(string unitsTag = null) { UnitsTag = unitsTag; }
-
-        public string UnitsTag { get; }
-
         public string UnitsLabel => string.Empty;
     }
 
-    public class EVMUnitsChecker : SelectedUnitsChecker { public EVMUnitsChecker(string evmUnitsTag) : base(evmUnitsTag) { } }
+    public class EVMUnitsChecker : SelectedUnitsChecker { public EVMUnitsChecker(string evmUnitsTag) { } }
 
-    public class PowerUnitsChecker : SelectedUnitsChecker { public PowerUnitsChecker(string powerUnitsTag) : base(powerUnitsTag) { } }
+    public class PowerUnitsChecker : SelectedUnitsChecker { public PowerUnitsChecker(string powerUnitsTag) { } }
 
-    public class LevelTypeUnitsChecker : SelectedUnitsChecker { public LevelTypeUnitsChecker(string levelTypeTag) : base(levelTypeTag) { } }
+    public class LevelTypeUnitsChecker : SelectedUnitsChecker { public LevelTypeUnitsChecker(string levelTypeTag) { } }
 
     public class ReferenceLevelUnitsChecker : SelectedUnitsChecker { }
 

@@ -24,7 +24,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         IEnumerable<IDriverAttribute> Attributes { get; }
         IEnumerable<IRepeatedAttributesCollection> Collections { get; }
-        IEnumerable<string> AxisAttributes { get; }
     }
 
     public static class RepeatedAttributesCollectionFactory
@@ -72,23 +71,21 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     public static class RepeatedAttributeGroupFactory
     {
         public static IRepeatedAttributeGroup CreateRepeatedAttributeGroup(IEnumerable<IDriverAttribute> driverAttributes, IEnumerable<IRepeatedAttributesCollection> repeatedAttributesCollections)
-            => new RepeatedAttributeGroup(driverAttributes, repeatedAttributesCollections, Enumerable.Empty<string>());
+            => new RepeatedAttributeGroup(driverAttributes, repeatedAttributesCollections);
 
         public static IRepeatedAttributeGroup CreateRepeatedAttributeGroup(IEnumerable<IDriverAttribute> driverAttributes, IEnumerable<IRepeatedAttributesCollection> repeatedAttributesCollections, IEnumerable<string> axisAttributes)
-            => new RepeatedAttributeGroup(driverAttributes, repeatedAttributesCollections, axisAttributes);
+            => new RepeatedAttributeGroup(driverAttributes, repeatedAttributesCollections);
 
         private sealed class RepeatedAttributeGroup : IRepeatedAttributeGroup
         {
-            public RepeatedAttributeGroup(IEnumerable<IDriverAttribute> attributes, IEnumerable<IRepeatedAttributesCollection> collections, IEnumerable<string> axisAttributes)
+            public RepeatedAttributeGroup(IEnumerable<IDriverAttribute> attributes, IEnumerable<IRepeatedAttributesCollection> collections)
             {
                 Attributes = attributes.ToList();
                 Collections = collections.ToList();
-                AxisAttributes = axisAttributes.ToList();
             }
 
             public IEnumerable<IDriverAttribute> Attributes { get; }
             public IEnumerable<IRepeatedAttributesCollection> Collections { get; }
-            public IEnumerable<string> AxisAttributes { get; }
         }
     }
 }

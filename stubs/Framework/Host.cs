@@ -23,11 +23,9 @@ namespace NationalInstruments.InstrumentFramework
             : base(typeof(RFmx.Mode.IModeFactory))
         {
             ModeName = modeName;
-            DisplayName = displayName;
         }
 
         public string ModeName { get; }
-        public string DisplayName { get; }
     }
 
     /// <summary>Exports a measurement factory for a mode.</summary>
@@ -218,10 +216,7 @@ namespace NationalInstruments.InstrumentFramework
     {
         public RFmxEnumAttributeInfo(int identifier, string signalSpecifier, string tag, IDictionary<long, string> supportedEnumValuePairs) : base(identifier, signalSpecifier, tag)
         {
-            SupportedEnumValuePairs = supportedEnumValuePairs;
         }
-
-        public IDictionary<long, string> SupportedEnumValuePairs { get; }
     }
 
 }
@@ -444,10 +439,4 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Plugin
 {
     /// <summary>Placeholder of the host's plug-in namespace, which the plug-in imports.</summary>
     internal static class PluginNamespace { }
-}
-
-namespace NationalInstruments.InstrumentFramework.RFmx.Plugin.Internal
-{
-    /// <summary>Placeholder of the host's plug-in namespace, which the plug-in imports.</summary>
-    internal static class PluginInternalNamespace { }
 }

@@ -89,9 +89,6 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         string Name { get; }
         string ShortName { get; }
 
-        /// <summary>The repeated collections the page repeats over (none for a plain page); its items are those of the selected instance.</summary>
-        IEnumerable<IRepeatedAttributesCollection> Collections { get; }
-
         IEnumerable<IViewModelAttribute> CreateViewModelAttributes();
     }
 
@@ -99,17 +96,15 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
     {
         private readonly ViewModelAttributeListCreatorDelegate _creator;
 
-        public InstrumentPanelsTierTwoListItem(string name, string shortName, ViewModelAttributeListCreatorDelegate creator, IEnumerable<IRepeatedAttributesCollection> collections = null)
+        public InstrumentPanelsTierTwoListItem(string name, string shortName, ViewModelAttributeListCreatorDelegate creator)
         {
             Name = name;
             ShortName = shortName;
             _creator = creator;
-            Collections = collections ?? Enumerable.Empty<IRepeatedAttributesCollection>();
         }
 
         public string Name { get; }
         public string ShortName { get; }
-        public IEnumerable<IRepeatedAttributesCollection> Collections { get; }
 
         public IEnumerable<IViewModelAttribute> CreateViewModelAttributes() => _creator();
     }
@@ -192,7 +187,7 @@ namespace NationalInstruments.InstrumentFramework.RFSigAn
         }
 
         public IInstrumentPanelsTierTwoListItem CreateRepeatedCapabilityUI(string name, string shortName, IEnumerable<IRepeatedAttributesCollection> repeatedAttributesCollections, ViewModelAttributeListCreatorDelegate viewModelAttributeListCreatorDelegate)
-            => new InstrumentPanelsTierTwoListItem(name, shortName, viewModelAttributeListCreatorDelegate, repeatedAttributesCollections);
+            => new InstrumentPanelsTierTwoListItem(name, shortName, viewModelAttributeListCreatorDelegate);
 
         /// <summary>The count and index attributes, then the instance the index selects and its nested collections.</summary>
         private static IEnumerable<IDriverAttribute> ShownAttributes(IRepeatedAttributesCollection collection)
