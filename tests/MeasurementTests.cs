@@ -25,6 +25,16 @@ namespace Lte.Tests
         }
 
         [Fact]
+        public void SubblocksSetOnTheModeGiveChannelPowerResultsPerSubblock()
+        {
+            var host = new PluginHost("result::/subblock0/carrier0 | 3158043 = -11.5\nresult::/subblock1/carrier0 | 3158043 = -12.5");
+            host.Set("NumberofSubblocks", "2");
+            var powers = host.All.Where(x => x.Attribute.Tag == "CHP_Results_ComponentCarrier_AbsolutePower").Select(x => x.Attribute).ToList();
+            powers.ForEach(x => x.Query(host.Driver));
+            Assert.Equal(new[] { -11.5, -12.5 }, powers.Select(x => (double)x.Value));
+        }
+
+        [Fact]
         public void OccupiedBandwidthIsListedFetchesItsSpectrumAndReadsPerSubblock()
         {
             var host = new PluginHost("result:: | Obw.Spectrum = 1.9e9 1e5 : -20 -21\nresult::/subblock1 | 3170323 = 9e6");

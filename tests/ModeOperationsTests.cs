@@ -35,6 +35,37 @@ namespace Lte.Tests
         }
 
         [Fact]
+        public void ResultsWithoutAResultKeyAreReadFromTheChosenSnapshot()
+        {
+            var host = new PluginHost("result::snap1/subblock0/carrier0 | 3182612 = 0.0005");
+            host.Operations.ChangeResult(new Result("snap1", ResultType.Snapshot));
+            host.Operations.Initiate();
+            var burstWidth = host.Get("PVT_Results_BurstWidth", "0/0");
+            burstWidth.Query(host.Driver);
+            Assert.Equal(0.0005, (double)burstWidth.Value);
+        }
+
+        [Fact]
+        public void AutoLevelButtonSetsTheReferenceLevelTheAnalyserReports()
+        {
+            var host = new PluginHost("AutoLevel = -3.5");
+            host.Set("AutoLevel_ActionButton", "True");
+            host.Get("AutoLevel").Configure(host.Driver);
+            var level = host.Get("ReferenceLevel");
+            level.Query(host.Driver);
+            Assert.Equal(-3.5, (double)level.Value);
+            Assert.False((bool)host.Get("AutoLevel").Value);
+
+            var unread = new PluginHost();
+            unread.Set("ReferenceLevel", "-10");
+            unread.Get("ReferenceLevel").Configure(unread.Driver);
+            unread.Set("AutoLevel_ActionButton", "True");
+            unread.Get("AutoLevel").Configure(unread.Driver);
+            unread.Get("ReferenceLevel").Query(unread.Driver);
+            Assert.Equal(-10.0, (double)unread.Get("ReferenceLevel").Value);
+        }
+
+        [Fact]
         public void AbsolutePowerTracesAreStoredInReverseWithOffsetsSharingAPlot()
         {
             var host = new PluginHost("result:: | Acp.AbsolutePowersTrace[0] = 1e9 1 : 1 2\nresult:: | Acp.AbsolutePowersTrace[2] = 3e9 1 : 5");

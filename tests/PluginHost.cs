@@ -52,9 +52,12 @@ namespace Lte.Tests
 
         public IDriverAttribute Get(string tag, string path = "") => All.First(x => x.Attribute.Tag == tag && x.Path == path).Attribute;
 
+        /// <summary>Sets a value as the host does: on the attribute and on every other that holds the same driver value.</summary>
         public void Set(string tag, string value, string path = "")
         {
-            Assert(Get(tag, path).TrySetValue(value, out var error), error);
+            var attribute = Get(tag, path);
+            Assert(attribute.TrySetValue(value, out var error), error);
+            Driver.ShareValue(attribute, All.Select(x => x.Attribute));
         }
 
         /// <summary>What the host does before writing: lets dependent attributes follow the changed ones (twice, to reach new instances).</summary>

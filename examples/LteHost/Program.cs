@@ -38,7 +38,17 @@ internal static class Program
         var measurements = modeFactory.CreateMeasurements(modeAttributes, markers, info).ToList();
         measurements.ForEach(m => m.Build(modeAttributes));
 
-        // 3. Apply Tag=value or Tag@i/j=value (index path through the repeated collections).
+        // 3. Open a session (on the chosen result, if any) and apply Tag=value or Tag@i/j=value (index path
+        // through the repeated collections); a value set on one attribute is set on every attribute that holds
+        // the same driver value.
+        var session = new RFmxInstrMX("", "");
+        var operations = modeFactory.CreateModeOperations();
+        operations.Initialize(options.TryGetValue("signal", out var signal) ? signal : "", session);
+        if (options.TryGetValue("result", out var resultName))
+            operations.ChangeResult(new Result(resultName, ResultType.Snapshot));
+        if (options.TryGetValue("readings", out var readings))
+            session.LoadReadings(readings);
+        var driver = new DriverOperations(operations, session);
         var changed = new List<IDriverAttribute>();
         foreach (var setting in settings)
         {
@@ -53,18 +63,14 @@ internal static class Program
             else if (!attribute.TrySetValue(parts[1], out var error))
                 Console.WriteLine($"Refused {setting}: {error}");
             else
+            {
+                driver.ShareValue(attribute, Everything(modeAttributes, modeCollections, measurements).Select(x => x.Attribute));
                 changed.Add(attribute);
+            }
         }
 
-        // 4. Open a session, configure, run.
-        var session = new RFmxInstrMX("", "");
-        var operations = modeFactory.CreateModeOperations();
-        operations.Initialize(options.TryGetValue("signal", out var signal) ? signal : "", session);
-        if (options.TryGetValue("readings", out var readings))
-            session.LoadReadings(readings);
-        var driver = new DriverOperations(operations, session);
-        // Let attributes that depend on others (offset counts, resets on a link direction change) follow
-        // the changes; a second pass reaches the attributes of instances the first one added.
+        // 4. Configure and run. Let attributes that depend on others (offset counts, resets on a link direction
+        // change) follow the changes; a second pass reaches the attributes of instances the first one added.
         for (var pass = 0; pass < 2; pass++)
         {
             var current = Everything(modeAttributes, modeCollections, measurements).Select(x => x.Attribute).ToList();
@@ -72,13 +78,15 @@ internal static class Program
         }
         var all = Everything(modeAttributes, modeCollections, measurements).Select(x => x.Attribute).ToList();
         var overriding = modeFactory.GetAttributesThatOverrideDriverDefault(modeAttributes.Concat(measurements.SelectMany(m => m.Attributes)).GroupBy(x => x.Tag).ToDictionary(x => x.Key, x => x.First()), modeCollections.ToDictionary(x => x.ValueIdentificationAttribute.Tag)).ToList();
-        // The host writes the attributes that are shown and editable; a result or trace is only read.
-        foreach (var attribute in overriding.Concat(all.Except(overriding)).Where(x => !x.IsResult && !(x is TraceAttribute)))
+        // The host writes the attributes that are shown and editable, pressed buttons (auto level, force
+        // trigger) last, then reads the mode's settings back; a result or trace is only read.
+        foreach (var attribute in overriding.Concat(all.Except(overriding)).Where(x => !x.IsResult && !(x is TraceAttribute)).OrderBy(x => x is ModeActionAttribute))
         {
             attribute.StateChecker.CheckState(all, null, out var visible, out var editable);
             if (visible && editable)
                 attribute.Configure(driver);
         }
+        modeAttributes.Where(x => !x.IsResult).ToList().ForEach(x => x.Query(driver));
         operations.Commit("");
         operations.Initiate();
         operations.WaitForMeasurementComplete(10, null);
@@ -117,26 +125,42 @@ internal static class Program
             foreach (var page in measurement.SettingsPanel.CreateTierTwoListItems(tier2, attributes, collections))
                 Print($"  tier 2 {page.Name}: ", page.CreateViewModelAttributes());
             var context = modeAttributes.Concat(measurement.Attributes).ToList();
-            foreach (var result in measurement.Results.Concat(measurement.ResultCollections.SelectMany(c => Flatten(c, "")).Select(x => x.Attribute)).Where(x => x.IsResult))
+            bool Visible(IDriverAttribute attribute)
             {
-                result.StateChecker.CheckState(context, null, out var visible, out _);
-                if (!visible)
-                    continue;
-                result.Query(driver);
-                var selector = result.SelectorStringBuilder.GetSelectorString(driver, null);
-                Console.WriteLine($"  result {result.Tag} [{selector}] = {(result.QueryStatus == 0 ? result.FormattedValue : "no reading")}");
+                attribute.StateChecker.CheckState(context, null, out var visible, out _);
+                return visible;
+            }
+            // Results tables: per instance and folder of the results, one line per subgroup the formatter names.
+            foreach (var grouping in measurement.ResultsTablesGroupings)
+            {
+                var results = grouping.Results.Select(x => (Attribute: x, Path: "")).Concat(grouping.ResultCollections.SelectMany(c => Flatten(c, "")));
+                foreach (var folder in results.Where(x => x.Attribute.IsResult && Visible(x.Attribute)).GroupBy(x => (x.Path, x.Attribute.Folder), x => x.Attribute).ToList())
+                {
+                    var subgroups = grouping.Formatter.GetSubgroups(folder.Key.Folder).ToList();
+                    var tables = subgroups.Count == 0
+                        ? new[] { (Name: folder.Key.Folder, Columns: folder.Select(x => (Attribute: x, Name: x.Name))) }
+                        : subgroups.Select(subgroup => (Name: folder.Key.Folder + " / " + subgroup, Columns: grouping.Formatter.GetAttributeIdentifierAndDisplayNamePairsForSubGroup(subgroup)
+                            .Select(pair => (Attribute: folder.FirstOrDefault(x => x.Tag == pair.Item1), Name: pair.Item2)).Where(x => x.Attribute != null)));
+                    foreach (var table in tables.Where(x => x.Columns.Any()))
+                    {
+                        var columns = table.Columns.ToList();
+                        columns.ForEach(x => x.Attribute.Query(driver));
+                        var selectors = columns.Select(x => x.Attribute.SelectorStringBuilder.GetSelectorString(driver, SelectorStringUtility.QueryActions)).Distinct();
+                        Console.WriteLine($"  table {table.Name} [{string.Join(", ", selectors)}]: " +
+                            string.Join(", ", columns.Select(x => $"{x.Name}={(x.Attribute.QueryStatus == 0 ? x.Attribute.FormattedValue : "no reading")}")));
+                    }
+                }
             }
             foreach (var trace in measurement.Traces.Where(t => t.IsAvailable))
             {
                 foreach (var traceAttribute in trace.TraceAttributes)
                 {
-                    traceAttribute.StateChecker.CheckState(context, null, out var visible, out _);
-                    if (!visible)
+                    if (!Visible(traceAttribute))
                         continue;
                     traceAttribute.UpdateRequiredAttributes(all);
                     traceAttribute.Query(driver);
                     foreach (var data in traceAttribute.CurrentValue)
-                        Console.WriteLine($"  trace {trace.Label} / {data}");
+                        Console.WriteLine($"  trace {trace.Label} ({trace.Description}) / {data}");
                 }
             }
         }

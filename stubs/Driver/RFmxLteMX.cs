@@ -27,6 +27,8 @@ namespace NationalInstruments.RFmx.LteMX
 
     public class RFmxLteMX : IDisposable
     {
+        /// <summary>The signal's Reference Level (the id src/Internal/ModeAttributes.cs names), which AutoLevel sets.</summary>
+        private const int ReferenceLevelId = 3145730;
         private readonly RFmxInstrMX _session;
         private readonly Dictionary<string, object> _attributes = new Dictionary<string, object>();
         /// <summary>Result names written to, in first-written order ("" is the default result).</summary>
@@ -207,13 +209,16 @@ namespace NationalInstruments.RFmx.LteMX
             return Status.Success;
         }
 
-        /// <summary>Reports the reference level from the "AutoLevel" reading (0 and an error without one).</summary>
+        /// <summary>
+        /// Sets the Reference Level under the selector to the level the "AutoLevel" reading reports
+        /// (0 and an error, with nothing set, without one).
+        /// </summary>
         public int AutoLevel(string selectorString, double measurementInterval, out double referenceLevel)
         {
             referenceLevel = 0;
             if (!Readings.TryGet(selectorString, "AutoLevel", out var text))
                 return Status.NoValue;
-            return Readings.TryParseDouble(text, out referenceLevel) ? Status.Success : Status.BadValue;
+            return Readings.TryParseDouble(text, out referenceLevel) ? Set(selectorString, ReferenceLevelId, referenceLevel) : Status.BadValue;
         }
 
         /// <summary>The stand-in session has no ports.</summary>

@@ -82,7 +82,7 @@ namespace NationalInstruments.InstrumentFramework
         {
             SelectorStrings = _selectorStringsBuilder != null
                 ? _selectorStringsBuilder.GetSelectorStrings(driverOperations)
-                : new[] { SelectorStringBuilder.GetSelectorString((RFmx.RFSigAn.IDriverOperations)driverOperations, null) };
+                : new[] { SelectorStringBuilder.GetSelectorString((RFmx.RFSigAn.IDriverOperations)driverOperations, SelectorStringUtility.QueryActions) };
             CurrentValue = _fetch(driverOperations, SelectorStrings).ToList();
         }
 
@@ -300,9 +300,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public static DoubleAttribute CreateAutoLevelMeasurementIntervalAttribute(IDictionary<string, int> signalTypesWithId, string tag, double defaultValue, IRangeChecker<double> rangeChecker)
             => Double(AttributeAccess.ReadWrite, UpdateBehavior.NoUpdate, 0, signalTypesWithId, "Measurement Interval", tag, string.Empty, new DefaultStateChecker(), defaultValue, new DefaultMetricUnitsChecker(Units.Seconds), rangeChecker, new SecondsFormatter());
 
-        /// <summary>Auto level: setting it true runs the mode's auto level over the measurement interval.</summary>
+        /// <summary>Auto level: configured true, it runs the mode's auto level over the measurement interval (no bandwidth of its own).</summary>
         public static BooleanAttribute CreateAutoLevelAttribute(string tag, IStateChecker stateChecker, IDoubleAttribute measurementIntervalAttribute)
-            => Boolean(AttributeAccess.ReadWrite, UpdateBehavior.NoUpdate, 0, null, "Auto Level", tag, string.Empty, stateChecker, false);
+            => new ModeActionAttribute("Auto Level", tag, stateChecker, modeOperations => modeOperations.AutoLevel(measurementIntervalAttribute.CurrentValue, 0));
 
         /// <summary>Sum of the integer attributes with the identifiers under the same context.</summary>
         public static IntegerAttribute CreateCumulativeIntegerAttribute(AttributeAccess access, UpdateBehavior behavior, int[] instrIds, IDictionary<string, int> signalTypesWithId, bool validForAllSignalTypesAndSubInstances,

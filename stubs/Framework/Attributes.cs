@@ -159,7 +159,7 @@ namespace NationalInstruments.InstrumentFramework
         {
             if (Identifier == 0)
                 return;
-            var selector = SelectorStringBuilder.GetSelectorString((RFmx.RFSigAn.IDriverOperations)driverOperations, null);
+            var selector = SelectorStringBuilder.GetSelectorString((RFmx.RFSigAn.IDriverOperations)driverOperations, IsResult ? SelectorStringUtility.QueryActions : null);
             QueryStatus = driverOperations.GetAttribute(selector, Identifier, out var value);
             if (QueryStatus == 0)
                 CurrentValue = (T)ConvertValue(value);
@@ -341,6 +341,26 @@ namespace NationalInstruments.InstrumentFramework
             value = false;
             Action?.Invoke();
             return true;
+        }
+    }
+
+    /// <summary>A button on the mode's operations: configured while pressed (true), it runs its action and goes back to false.</summary>
+    public class ModeActionAttribute : BooleanAttribute
+    {
+        private readonly Action<RFmx.Mode.IModeOperations> _action;
+
+        public ModeActionAttribute(string name, string tag, IStateChecker stateChecker, Action<RFmx.Mode.IModeOperations> action)
+            : base(AttributeAccess.ReadWrite, UpdateBehavior.NoUpdate, 0, null, false, false, name, tag, string.Empty, stateChecker, false, false)
+        {
+            _action = action;
+        }
+
+        public override void Configure(IDriverOperations driverOperations, IChannelParameters channelParameter = null)
+        {
+            if (!CurrentValue)
+                return;
+            _action(((RFmx.RFSigAn.IDriverOperations)driverOperations).ModeOperations);
+            CurrentValue = false;
         }
     }
 }

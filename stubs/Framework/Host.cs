@@ -258,6 +258,24 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Mode
         int WaitForMeasurementComplete(double timeout, IInstrumentNotificationCollection notificationCollection);
         IEnumerable<Result> GetAllResults();
         void ChangeResult(Result newResult);
+        string CurrentResultName { get; }
+        RFmxInstrMXPersonalities PersonalityID { get; }
+        bool CachedResultAvailable { get; }
+        RFmxAttributeInfo LimitedConfigurationChangeAttributeInfo { get; }
+        int NumberOfSubblockAttributeId { get; }
+        void InitializeForMonitorMode(string signalName, Result result, RFmxInstrMX instrSession);
+        void ChangeSignalConfigurationName(string newSignalName, RFmxInstrMX instrSession);
+        void GetSnapshotStringSpecifiers(IDictionary<string, int> selectorStringDictionary, ref string selectorString);
+        int AbortMeasurements(string selectorString);
+        void AnalyzeIQWaveform(ComplexWaveform<ComplexSingle> waveform);
+        void AnalyzeSpectrumWaveform(Spectrum<float> spectrum);
+        int ConfigureFrequencyStartStop(string selectorString, double startFrequency, double stopFrequency);
+        int EnableDefaultMeasurement();
+        int ImportGenerationConfiguration(string filePath);
+        void AutoLevel(double measurementInterval, double measurementBandwidth);
+        void GetSelectedPorts(out string selectedPorts);
+        bool IsMeasurementDone();
+        void SendSoftwareEdgeTrigger();
     }
 
     /// <summary>Metadata of an exported mode factory.</summary>
@@ -321,6 +339,23 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             }
         }
 
+        /// <summary>
+        /// Sets the attribute's value on every other attribute that holds the same driver value (the same
+        /// non-zero identifier and selector string), as the host keeps one value per driver attribute.
+        /// </summary>
+        public void ShareValue(IDriverAttribute attribute, IEnumerable<IDriverAttribute> attributes)
+        {
+            if (attribute.Identifier == 0)
+                return;
+            var selector = attribute.SelectorStringBuilder.GetSelectorString(this, SelectorStringUtility.ConfigureActions);
+            var value = Convert.ToString(attribute.Value, System.Globalization.CultureInfo.InvariantCulture);
+            foreach (var other in attributes.Where(x => x != attribute && x.Identifier == attribute.Identifier).ToList())
+            {
+                if (other.SelectorStringBuilder.GetSelectorString(this, SelectorStringUtility.ConfigureActions) == selector)
+                    other.TrySetValue(value, out _);
+            }
+        }
+
         /// <summary>Reads what was written, or else what the analyser measured (the session's readings).</summary>
         public int GetAttribute(string selectorString, int identifier, out object value)
         {
@@ -351,6 +386,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     {
         /// <summary>The actions used when attributes are written (none beyond the mode's own parts).</summary>
         public static SelectorStringActionBuilder ConfigureActions { get; } = new SelectorStringActionBuilder();
+
+        /// <summary>The actions used when results are read and traces fetched: the mode adds the chosen snapshot.</summary>
+        public static SelectorStringActionBuilder QueryActions { get; } = new SelectorStringActionBuilder
+        {
+            ModeSelectorStringAppendActions = { (IModeOperations modeOperations, IDictionary<string, int> selectorStringDictionary, ref string selectorString) => modeOperations.GetSnapshotStringSpecifiers(selectorStringDictionary, ref selectorString) }
+        };
 
         public static string BuildSignalString(string signalName) => string.IsNullOrEmpty(signalName) ? string.Empty : "signal::" + signalName;
 
@@ -426,12 +467,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
         public const string LimitedConfigurationChangeAttributeTag = "LimitedConfigurationChange";
     }
 
-    /// <summary>The host's force-trigger button, shown for the trigger type it is given.</summary>
-    public sealed class ForceTriggerAttribute : ActionAttribute
+    /// <summary>The host's force-trigger button, shown for a software trigger: pressed, it sends one to the session.</summary>
+    public sealed class ForceTriggerAttribute : ModeActionAttribute
     {
         public const string ForceTriggerAttributeTag = "ForceTrigger";
 
-        public ForceTriggerAttribute(string triggerTypeTag) : base(ForceTriggerAttributeTag, null, new TriggerEnabledStateChecker(triggerTypeTag)) { }
+        public ForceTriggerAttribute(string triggerTypeTag)
+            : base("Force Trigger", ForceTriggerAttributeTag, new TriggerTypeStateChecker(triggerTypeTag, RFmxTriggerType.Software), modeOperations => modeOperations.SendSoftwareEdgeTrigger()) { }
     }
 }
 

@@ -16,6 +16,9 @@ namespace NationalInstruments.InstrumentFramework
     public interface ITrace
     {
         string Label { get; }
+
+        /// <summary>The moniker (ConfigurationLexicon key) that names the trace.</summary>
+        string Description { get; }
         IEnumerable<IDriverAttribute> AttributesDeterminingAvailability { get; }
 
         /// <summary>Every trace attribute of the trace, those inside its repeated collection included.</summary>
@@ -33,12 +36,14 @@ namespace NationalInstruments.InstrumentFramework
         public Trace(string label, string description, IEnumerable<IDriverAttribute> attributes, IRepeatedAttributesCollection collection, IEnumerable<IDriverAttribute> attributesDeterminingAvailability)
         {
             Label = label;
+            Description = description;
             _attributes = attributes ?? Enumerable.Empty<IDriverAttribute>();
             _collection = collection;
             AttributesDeterminingAvailability = attributesDeterminingAvailability ?? Enumerable.Empty<IDriverAttribute>();
         }
 
         public string Label { get; }
+        public string Description { get; }
         public IEnumerable<IDriverAttribute> AttributesDeterminingAvailability { get; }
         public bool IsAvailable => AttributesDeterminingAvailability.All(x => !(x.Value is bool on) || on);
 
