@@ -77,6 +77,9 @@ namespace Lte.Tests
         {
             var host = new PluginHost("subblock0/carrier0 | ModAcc.NPuschConstellationTrace.Data = 1,0 0,1 -1,0");
             host.Set("ModAcc_MeasurementEnabled", "True");
+            host.Get("ModAcc_MeasurementEnabled").Configure(host.Driver);
+            Assert.Equal(0, host.Driver.GetAttribute("", 3162112, out var enabled));
+            Assert.Equal("True", enabled);
             var modAcc = host.Measurement("Modulation Accuracy");
             bool Shown(string tag) => host.Visible(modAcc.Traces.SelectMany(t => t.TraceAttributes).First(t => t.Tag == tag));
             host.Set("LinkDirection", "Downlink");

@@ -103,7 +103,6 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
 {
     public static class AttributeFactory
     {
-        public const AttributeAccess ReadOnly = AttributeAccess.ReadOnly;
         public const UpdateBehavior NoUpdateBehavior = UpdateBehavior.NoUpdate;
         private const double Timeout = 10.0;
 
@@ -283,8 +282,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             string name, string tag, string folder, IStateChecker stateChecker, string defaultValue, bool isFetchable)
             => new StringAttribute(propertyAccess, updateBehavior, id, Context(selectorStringSetting), name, tag, folder, stateChecker, defaultValue);
 
+        /// <summary>Auto flag of the attribute with instrId: the host keeps it and writes that attribute only while it is off, so it has no identifier of its own.</summary>
         public static BooleanAttribute CreateAutoAttribute(AttributeAccess access, UpdateBehavior behavior, IDictionary<string, int> signalTypesWithId, string name, string tag, string folder, IStateChecker stateChecker, int instrId, bool defaultValue)
-            => Boolean(access, behavior, instrId, signalTypesWithId, name, tag, folder, stateChecker, defaultValue);
+            => Boolean(access, behavior, 0, signalTypesWithId, name, tag, folder, stateChecker, defaultValue);
 
         /// <summary>Reference level in dBm; the host keeps it beside the reference level attribute it mirrors.</summary>
         public static DoubleAttribute CreateReferenceLevelInDbmUnitAttribute(IDictionary<string, int> signalTypesWithId, string tag, string folder, int instrId)

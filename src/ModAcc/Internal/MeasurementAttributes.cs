@@ -6,7 +6,7 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
 {
     /// <summary>
-    /// Holds the fixed set of modulation accuracy settings. Every setting is read-only, has no
+    /// Holds the fixed set of modulation accuracy settings. Every setting is read-write, has no
     /// update behavior, and uses the "LTESignal" mapping to 0.
     /// </summary>
     internal static class MeasurementAttributes
@@ -27,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             // identifier and label from Measurement rather than from literals, so it follows any
             // change made there.
             attributes.Add(AttributeFactory.CreateMeasurementEnabledAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 Measurement.MeasurementEnabledAttributeIdentifier,
                 3162125,
@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
        // For boolean enum settings, the first bool after the state checker is the default value.
        // Here the default is false, so the filter is off unless the user sets it.
        attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162114,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -61,7 +61,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // identifier here and the one passed to that auto setting are both 3162238. Change the tag
         // or the identifier in both places together, or the pair comes apart.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162238,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -81,7 +81,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // tag is the one that setting's AutoAttributeStateChecker refers to, so renaming this tag
         // means changing that checker's argument too.
         attributes.Add(AttributeFactory.CreateAutoAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 new Dictionary<string, int> {{"LTESignal", 0}},
                 "Auto Multicarrier Time Sync Mode",
@@ -94,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // Each enum map turns a stored long into its display label. The default passed after the
         // map, here 1L for "Slot", has to be one of the map's keys.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162115,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -114,7 +114,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The offset is counted in samples from 0 up to int.MaxValue. Although the value is a
         // long, the range checker caps it at the int limit.
         attributes.Add(AttributeFactory.CreateIntegerAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162116,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -132,7 +132,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // Measurement Length starts at 1 sample, while Measurement Offset starts at 0. A zero
         // length is rejected by the range, so the default of 1 must stay at or above that bound.
         attributes.Add(AttributeFactory.CreateIntegerAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162117,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -148,7 +148,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162166,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -164,7 +164,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The default 1L selects "Reference+Data", not the first entry. The default is independent
         // of where an entry sits in the map.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162167,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -181,7 +181,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 false));
 
        attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162118,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -200,7 +200,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The label reads only "Type", like "Offset" and "Length" below. The tags carry the FFT
         // window name, and the shared folder is what groups the labels in a display.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162168,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -219,7 +219,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The offset is a percentage limited to 0 to 100, with a default of 50, the middle of that
         // range. The 2 and the coercion format mode set how the double is shown after coercion.
         attributes.Add(AttributeFactory.CreateDoubleAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162119,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -240,7 +240,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // lower bound to 0 would leave the default outside its own range, so the default and the
         // bound have to move together.
         attributes.Add(AttributeFactory.CreateDoubleAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162169,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -260,7 +260,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // This setting defaults to true, unlike most of the boolean settings in this list, which
         // default to false.
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162121,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -274,7 +274,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162162,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -288,7 +288,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162120,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -307,7 +307,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The keys 0 and 1 are the values stored for the two mask labels. Renaming a label changes
         // only what is displayed, but changing a key changes the stored value.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162225,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -324,7 +324,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 false));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162122,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -340,7 +340,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // Averaging Count allows 1 to int.MaxValue with a default of 10. A count of 0 is outside
         // the range.
         attributes.Add(AttributeFactory.CreateIntegerAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162123,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -358,7 +358,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // This one is built with CreateBooleanAttribute rather than CreateBooleanEnumAttribute,
         // which the other on/off settings use. It defaults to true.
         attributes.Add(AttributeFactory.CreateBooleanAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162125,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -374,7 +374,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The thread count is limited to 1 through 10, with a default of 1. Values outside that
         // span fail the range checker.
         attributes.Add(AttributeFactory.CreateIntegerAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162126,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -392,7 +392,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // The default 2L selects "Measurement Length" from the three keys 0 to 2. If an entry is
         // removed, the default has to be checked against the keys that remain.
         attributes.Add(AttributeFactory.CreateEnumAttribute<long>(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162239,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -410,7 +410,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 false));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162240,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -424,7 +424,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162241,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -438,7 +438,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162242,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -454,7 +454,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         // Origin offset and mismatch estimation default to true. The gain imbalance, quadrature
         // error and timing skew corrections that follow default to false.
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162233,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -468,7 +468,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162234,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -482,7 +482,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162235,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -496,7 +496,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162236,
                 new Dictionary<string, int> {{"LTESignal", 0}},
@@ -510,7 +510,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 true));
 
         attributes.Add(AttributeFactory.CreateBooleanEnumAttribute(
-                AttributeFactory.ReadOnly,
+                AttributeAccess.ReadWrite,
                 AttributeFactory.NoUpdateBehavior,
                 3162237,
                 new Dictionary<string, int> {{"LTESignal", 0}},
