@@ -12,14 +12,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
     /// <summary>
     /// IFactory for mode
     /// </summary>
-    [ExportModeFactory("Lte", RFmxInstrMXPersonalities.LTE, "LTE / LTE-Advanced", "LTE", "ni-rfmx-lte-c-runtime", "RFmx\\LTE\\C Runtime Support", "NationalInstruments.InstrumentFramework.RFSigAn", 11.0d, isDriverPlugin: true)]
+    [ExportModeFactory("Lte", RFmxInstrMXPersonalities.LTE, "LTE / LTE-Advanced", "LTE", PackageNameForLteRuntime, RegistryLocationForLTECRuntime, "NationalInstruments.InstrumentFramework.RFSigAn", Weight, isDriverPlugin: true)]
     public sealed class ModeFactory : IModeFactory
     {
-        /// <summary>
-        /// These three constants repeat the literals passed to the ExportModeFactory attribute
-        /// above, so a change to the registry location, package name or weight must be made in both
-        /// places.
-        /// </summary>
         private const string RegistryLocationForLTECRuntime = "RFmx\\LTE\\C Runtime Support";
         private const string PackageNameForLteRuntime = "ni-rfmx-lte-c-runtime";
         private const double Weight = 11.0d;

@@ -103,7 +103,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
 
         public int NumberOfSubblockAttributeId
         {
-            get { return 0x00300023; }
+            get { return ModeAttributes.NumberOfSubblocksId; }
         }
 
         public IEnumerable<int> LegacyPerSubblockAttributeIds
@@ -112,9 +112,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             {
                 return new List<int>
                     {
-                        0x00300001,
-                        0x00300024,
-                        0x0030D004
+                        ModeAttributes.CenterFrequencyId,
+                        ModeAttributes.FrequencyDefinitionId,
+                        ModeAttributes.CenterFrequencyForLimitsId
                     };
             }
         }

@@ -33,7 +33,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             var subblockIndexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 propertyAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.UpdatesSelectorStrings,
-                id: 3145763,
+                id: ModeAttributes.NumberOfSubblocksId,
                 selectorStringSetting: new Dictionary<string, int>() { ["LTESignal"] = 0 },
                 isVectorCapable: true,
                 isShortName: false,
@@ -161,7 +161,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             driverAttributeList.Add(AttributeFactory.CreateDoubleAttribute(
                 propertyAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.UpdatesSelectorStrings,
-                id: 3145729,
+                id: ModeAttributes.CenterFrequencyId,
                 selectorStringSetting: selectorApplicationDictionary,
                 isVectorCapable: true,
                 isShortName: false,
@@ -178,7 +178,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             driverAttributeList.Add(AttributeFactory.CreateEnumAttribute<long>(
                 propertyAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.UpdatesSelectorStrings,
-                id: 3145764,
+                id: ModeAttributes.FrequencyDefinitionId,
                 selectorStringSetting: selectorApplicationDictionary,
                 isVectorCapable: true,
                 isShortName: false,
@@ -245,7 +245,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             driverAttributeList.Add(AttributeFactory.CreateDoubleAttribute(
                 propertyAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.UpdatesSelectorStrings,
-                id: 3198980,
+                id: ModeAttributes.CenterFrequencyForLimitsId,
                 selectorStringSetting: selectorApplicationDictionary,
                 isVectorCapable: true,
                 isShortName: false,

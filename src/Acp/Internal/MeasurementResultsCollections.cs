@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
 {
@@ -29,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
         {
             List<IRepeatedAttributesCollection> repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
-            var numberOfSubblocksAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 3145763, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
+            var numberOfSubblocksAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
                 "Number of Subblocks", AttributeTag.ACP_Result_NumberofSubblocks.ToString(), SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
                 new Range(1L, 2147483647L), true);
 

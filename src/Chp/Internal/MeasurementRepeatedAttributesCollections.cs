@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
 {
@@ -26,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
             var numberOfSubblocks = AttributeFactory.CreateIntegerAttribute(
                 access: AttributeAccess.ReadWrite,
                 behavior: UpdateBehavior.NIRFmxInstrConfiguration,
-                instrId: 3145763,
+                instrId: ModeAttributes.NumberOfSubblocksId,
                 signalTypesWithId: new Dictionary<string, int> { {"LTESignal", 0}},
                 validForAllSignalTypesAndSubInstances: true,
                 displayOnlyOncePerChannel: false,

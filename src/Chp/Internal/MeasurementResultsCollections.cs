@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
             // starts at 1 and its default is 1, so at least one group always exists.
             var numberOfSubblocks = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly,
                UpdateBehavior.AffectsResultsAndTraces,
-               3145763,
+               ModeAttributes.NumberOfSubblocksId,
                new Dictionary<string, int>() { { "LTESignal", 0 } },
                supportsComposite: true, isHidden: true, "Number of Subblocks", AttributeTag.CHP_Result_NumberofSubblocks.ToString(),
                SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1, new DefaultMetricUnitsChecker(Units.None),

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
 {
@@ -55,7 +56,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     AttributeFactory.CreateIntegerCoercibleAttribute(
                         accessType: AttributeAccess.ReadOnly,
                         updateBehavior: UpdateBehavior.SessionLowLevel,
-                        attributeId: 3145763,
+                        attributeId: ModeAttributes.NumberOfSubblocksId,
                         attributeIdsByPropertyNames: new Dictionary<string, int> { { "LTESignal", 0 } },
                         coerce: true,
                         readFromDevice: true,

@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 using LteStrings = NationalInstruments.InstrumentFramework.RFmx.Lte.Resources.Strings;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
@@ -990,7 +991,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             var carrierOrSubblockIndex = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.CommitOnly,
-                3145763,
+                ModeAttributes.NumberOfSubblocksId,
                 new Dictionary<string, int>() { { SignalSpecifier, 0 } },
                 true,
                 false,

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 using static NationalInstruments.InstrumentFramework.RFmx.RFSigAn.AttributeFactory;
 using static NationalInstruments.InstrumentFramework.RFSigAn.RepeatedAttributeGroupFactory;
 using static NationalInstruments.InstrumentFramework.RFSigAn.RepeatedAttributesCollectionFactory;
@@ -27,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             List<IRepeatedAttributesCollection> repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
             // LTE.PVT.Results.NumberOfSubblocks
-            var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 3145763, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
+            var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
                 "Number of Subblocks", AttributeTag.PVT_Result_NumberofSubblocks.ToString(), SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
                 new Range(1L, 2147483647L), true);
 

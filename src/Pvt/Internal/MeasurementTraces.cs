@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFmx.Lte.Resources;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 using static NationalInstruments.InstrumentFramework.RFmx.RFSigAn.AttributeFactory;
 using static NationalInstruments.InstrumentFramework.RFSigAn.RepeatedAttributeGroupFactory;
 using static NationalInstruments.InstrumentFramework.RFSigAn.RepeatedAttributesCollectionFactory;
@@ -58,7 +59,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
         {
             // This uses the same attribute id as the subblock result count but with input access
             // and a trace tag, so the trace tree is sized separately from the result tree.
-            var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Input, UpdateBehavior.StateDependency, 3145763, new Dictionary<string, int>() { { SignalSpecifier, 0 } }, true, false,
+            var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Input, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { SignalSpecifier, 0 } }, true, false,
                 "Number of Subblocks", AttributeTag.PVT_Trace_NumberofSubblocks.ToString(), SubblockFolder, new DefaultStateChecker(), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
                 new Range(1L, 2147483647L), true);
 

@@ -1,6 +1,7 @@
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 {
     using System.Collections.Generic;
+    using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
     using RFmxSignalAnalyzerNS = NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
     using RFSigAn = NationalInstruments.InstrumentFramework.RFSigAn;
 
@@ -26,7 +27,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 RFmxSignalAnalyzerNS.AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.AfterSignalChanged,
-                3145763,
+                ModeAttributes.NumberOfSubblocksId,
                 new Dictionary<string, int>()
                 {
                     { "LTESignal", 0 }

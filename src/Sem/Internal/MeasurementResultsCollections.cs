@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.InstrumentFramework.RFmx.Lte.Internal;
 
 namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 {
@@ -29,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 AttributeFactory.CreateIntegerCoercibleAttribute(
                     AttributeAccess.Visible,
                     UpdateBehavior.OnCommit | UpdateBehavior.OnFetch,
-                    3145763,
+                    ModeAttributes.NumberOfSubblocksId,
                     new Dictionary<string, int>
                     {
                         { "LTESignal", 0 }
