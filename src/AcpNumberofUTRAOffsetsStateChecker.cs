@@ -28,16 +28,13 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // different attribute collections.
             _configurableNumberOfOffsetsEnabledAttribute = _configurableNumberOfOffsetsEnabledAttribute ?? (IBooleanAttribute)AttributeUtility.GetAttributeFromTag(attributes, _configurableNumberOfOffsetsEnabledAttributeTag);
             _linkDirectionAttribute = _linkDirectionAttribute ?? (IEnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _linkDirectionAttributeTag);
-            // The base method's first out parameter is visibility and the second is enabled, so
-            // resultEnabled actually holds visibility and resultVisibility holds enabled state.
-            // The combinations below rely on that swap.
-            base.CheckState(attributes, deviceCapabilities, out var resultEnabled, out var resultVisibility);
+            base.CheckState(attributes, deviceCapabilities, out var resultVisibility, out var resultEnabled);
 
             // UTRA offset controls are hidden in the downlink direction.
-            visible = resultEnabled && (RFmxLinkDirection.Downlink != (RFmxLinkDirection)_linkDirectionAttribute.CurrentValue);
+            visible = resultVisibility && (RFmxLinkDirection.Downlink != (RFmxLinkDirection)_linkDirectionAttribute.CurrentValue);
             // Enabled only when the base checker enables the control and configurable number of
             // offsets is turned on.
-            enabled = resultVisibility && _configurableNumberOfOffsetsEnabledAttribute.CurrentValue;
+            enabled = resultEnabled && _configurableNumberOfOffsetsEnabledAttribute.CurrentValue;
         }
         /// <inheritdoc/>
         public override IEnumerable<IDriverAttribute> GetAttributesCausingVisibilityChange(IEnumerable<IDriverAttribute> attributes)
@@ -47,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             _linkDirectionAttribute = _linkDirectionAttribute ?? (IEnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _linkDirectionAttributeTag);
             return new List<IDriverAttribute>
             {
-                (IDriverAttribute)_linkDirectionAttribute
+                _linkDirectionAttribute
             };
         }
     }

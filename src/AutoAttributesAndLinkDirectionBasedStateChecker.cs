@@ -36,14 +36,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         /// </summary>
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
         {
-            bool resultEnabled;
+            bool resultVisibility;
             bool tempVisibility = false;
 
             // Enabled state is taken from the wrapped checker without further conditions; the
             // inherited base checker is not consulted.
-            _baseEnabledStateChecker.CheckState(attributes, deviceCapabilities, out resultEnabled, out enabled);
+            _baseEnabledStateChecker.CheckState(attributes, deviceCapabilities, out resultVisibility, out enabled);
 
-            if (resultEnabled)
+            if (resultVisibility)
             {
                 _linkDirectionAttribute = _linkDirectionAttribute ?? AttributeUtility.GetAttributeFromTag(attributes, _linkDirectionTag);
 
@@ -57,7 +57,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
                     tempVisibility = !((IBooleanAttribute)AttributeUtility.GetAttributeFromTag(attributes, autoAttributeTag)).CurrentValue;
                 }
             }
-            visible = resultEnabled & tempVisibility;
+            visible = resultVisibility & tempVisibility;
         }
 
         /// <inheritdoc/>

@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // also controls visibility.
             var list = _componentCarrierbandwidthAndLinkDirectionBasedStateChecker.GetAttributesCausingVisibilityChange(attributes).ToList();
             _autoDMRSDetectionEnabledAttribute = _autoDMRSDetectionEnabledAttribute ?? (BooleanAttribute)AttributeUtility.GetAttributeFromTag(attributes, _autoDMRSDetectionEnabledTag);
-            list.Add((IDriverAttribute)_autoDMRSDetectionEnabledAttribute);
+            list.Add(_autoDMRSDetectionEnabledAttribute);
             return list;
         }
     }

@@ -39,7 +39,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // value also controls visibility.
             var list = _linkDirectionBasedStateChecker.GetAttributesCausingVisibilityChange(attributes).ToList();
             _autoRBDetectionEnabledAttribute = _autoRBDetectionEnabledAttribute ?? (BooleanAttribute)AttributeUtility.GetAttributeFromTag(attributes, _autoRBDetectionEnabledTag);
-            list.Add((IDriverAttribute)_autoRBDetectionEnabledAttribute);
+            list.Add(_autoRBDetectionEnabledAttribute);
             return list;
         }
     }

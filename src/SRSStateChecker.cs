@@ -45,7 +45,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // its value also controls visibility.
             var list = _linkDirectionBasedStateChecker.GetAttributesCausingVisibilityChange(attributes).ToList();
             _sRSEnabledAttribute = _sRSEnabledAttribute ?? (BooleanAttribute)AttributeUtility.GetAttributeFromTagAndSelectorString(attributes, _sRSEnabledTag, _sRSEnabledSelectorString);
-            list.Add((IDriverAttribute)_sRSEnabledAttribute);
+            list.Add(_sRSEnabledAttribute);
             return list;
         }
     }

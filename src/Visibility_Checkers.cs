@@ -104,10 +104,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // This default stands when the base reports the item hidden, because the block below
             // is then skipped.
             enabled = true;
-            bool baseVisibility;
-            // The base checker's enabled output is captured under the name baseVisibility. It is
-            // folded into enabled further down.
-            base.CheckState(attributes, deviceCapabilities, out visible, out baseVisibility);
+            bool baseEnabled;
+            // The base checker's enabled output is folded into enabled further down.
+            base.CheckState(attributes, deviceCapabilities, out visible, out baseEnabled);
             if (visible)
             {
                 _duplexSchemeAttribute = _duplexSchemeAttribute ?? (EnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _duplexSchemeTag);
@@ -122,7 +121,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
                 // The duplex scheme match is applied last, so a mismatch hides the item whatever
                 // the link direction allows.
                 visible &= visibility;
-                enabled &= baseVisibility;
+                enabled &= baseEnabled;
             }
         }
 
@@ -173,11 +172,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
         /// <inheritdoc/>
         public override void CheckState(IEnumerable<IDriverAttribute> attributes, IDeviceCapabilities deviceCapabilities, out bool visible, out bool enabled)
         {
-            // This initial value is overwritten by the out parameter, and the assignment exists
-            // only to declare the variable.
-            bool v = false;
+            bool baseVisibility;
 
-            base.CheckState(attributes, deviceCapabilities, out v, out enabled);
+            base.CheckState(attributes, deviceCapabilities, out baseVisibility, out enabled);
          
             // The bandwidth attribute is resolved lazily and cached on the first call. It is
             // looked up even when the base already hides the item.
@@ -186,7 +183,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
             // The current bandwidth is compared with 200000 exactly. With NBIoTBandwidth the item
             // shows only at that bandwidth, and with any other type it shows at every other
             // bandwidth. A value such as 199999.9 therefore counts as not narrowband.
-            visible = v && (( _bandwidthType.Equals(BandwidthType.NBIoTBandwidth) ) ? ( _componentCarrierBandwidthAttribute.CurrentValue.Equals(_nbiotBandwidthValue)) : !( _componentCarrierBandwidthAttribute.CurrentValue.Equals(_nbiotBandwidthValue)));
+            visible = baseVisibility && (( _bandwidthType.Equals(BandwidthType.NBIoTBandwidth) ) ? ( _componentCarrierBandwidthAttribute.CurrentValue.Equals(_nbiotBandwidthValue)) : !( _componentCarrierBandwidthAttribute.CurrentValue.Equals(_nbiotBandwidthValue)));
         }
 
         /// <inheritdoc/>

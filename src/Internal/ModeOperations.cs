@@ -755,11 +755,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         
         public int FetchSemSpectrum(string selectorString, double timeout, ref Spectrum<float> semTrace)
 		{
-			Spectrum<float> spectrum = null;
+			Spectrum<float> absoluteMaskTrace = null;
 			// The SEM fetch returns the spectrum first and the composite mask second. Here the
 			// spectrum is kept and the mask is discarded.
 			return LTE.Sem.Results.FetchSpectrum(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout,
-												 ref semTrace, ref spectrum);
+												 ref semTrace, ref absoluteMaskTrace);
         }
 
         public int FetchSemAbsoluteMaskTrace(string selectorString, double timeout, ref Spectrum<float> absoluteMaskTrace)

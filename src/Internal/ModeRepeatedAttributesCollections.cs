@@ -269,18 +269,17 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         private static List<IDriverAttribute> CreateComponentCarrierAttributes(IDriverAttribute parentIndexAttribute, int index)
         {
             var selectorApplicationDictionary = AttributeUtility.AppendSelectorString(parentIndexAttribute, "LTEcarrier", index);
-            // This checker, despite its name, tests for the Uplink link direction. It is the
-            // uplink gate used throughout this method.
-            var frequencyRangeBasedStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
-            var downlinkLinkBasedStateCheker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
+            // The uplink gate used throughout this method.
+            var uplinkLinkBasedStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Uplink);
+            var downlinkLinkBasedStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.Downlink);
             var channelBasedSensingLinkStateChecker = new LinkDirectionStateChecker(AttributeTag.LinkDirection.ToString(), RFmxLinkDirection.ChannelBasedSensing);
             // The SRS fields require both an uplink link direction and SRS Enabled to be set on
             // this carrier.
-            var sRSEnabledStateChecker = new SRSStateChecker(AttributeTag.ComponentCarrier_Uplink_SRS_Enabled.ToString(), frequencyRangeBasedStateChecker, selectorApplicationDictionary);
+            var sRSEnabledStateChecker = new SRSStateChecker(AttributeTag.ComponentCarrier_Uplink_SRS_Enabled.ToString(), uplinkLinkBasedStateChecker, selectorApplicationDictionary);
             // The two channel configuration checkers apply only in downlink. One shows User
             // Defined channel settings, and the other shows the Test Model selection.
-            var downlinkUserDefinedModeStateChecker = new ChannelConfigurationModeStateChecker(downlinkLinkBasedStateCheker, AttributeTag.ComponentCarrier_Downlink_ChannelConfigurationMode.ToString(), RFmxDLChannelConfigurationMode.UserDefined);
-            var downlinkTestModeStateChecker = new ChannelConfigurationModeStateChecker(downlinkLinkBasedStateCheker, AttributeTag.ComponentCarrier_Downlink_ChannelConfigurationMode.ToString(), RFmxDLChannelConfigurationMode.TestModel);
+            var downlinkUserDefinedModeStateChecker = new ChannelConfigurationModeStateChecker(downlinkLinkBasedStateChecker, AttributeTag.ComponentCarrier_Downlink_ChannelConfigurationMode.ToString(), RFmxDLChannelConfigurationMode.UserDefined);
+            var downlinkTestModeStateChecker = new ChannelConfigurationModeStateChecker(downlinkLinkBasedStateChecker, AttributeTag.ComponentCarrier_Downlink_ChannelConfigurationMode.ToString(), RFmxDLChannelConfigurationMode.TestModel);
             // LTE versus NB-IoT visibility is decided by the bandwidth of the first carrier of the
             // first subblock, not by this carrier's own bandwidth.
             var LTEVisiblityStateChecker = new CCBandwidthBasedVisibilityStateChecker(AttributeTag.ComponentCarrier_BandwidthAtFirstSubblockFirstCarrier.ToString(), BandwidthType.LTEBandwidth);
@@ -290,14 +289,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
                 new List<IStateChecker>()
                 {
                     new CCBandwidthBasedVisibilityStateChecker(AttributeTag.ComponentCarrier_BandwidthAtFirstSubblockFirstCarrier.ToString(), BandwidthType.NBIoTBandwidth),
-                    frequencyRangeBasedStateChecker,
+                    uplinkLinkBasedStateChecker,
                 });
 
             var LTEAndUplinkVisibilityStateChecker = new VisibilityStateChecker(
                 new List<IStateChecker>()
                 {
                     new CCBandwidthBasedVisibilityStateChecker(AttributeTag.ComponentCarrier_BandwidthAtFirstSubblockFirstCarrier.ToString(), BandwidthType.LTEBandwidth),
-                     frequencyRangeBasedStateChecker
+                     uplinkLinkBasedStateChecker
                 });
             // The DMRS fields are shown for LTE uplink, and their checker also depends on the
             // AutoDMRSDetectionEnabled setting.
@@ -315,8 +314,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // The LAA checkers differ in gating. The first requires only TDD, the second requires
             // TDD and uplink, and the third requires TDD and downlink.
             var duplexSchemeTypeStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd);
-            var duplexSchemeTypeAndLinkDirectionBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, frequencyRangeBasedStateChecker);
-            var duplexSchemeTypeAndLinkBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, downlinkLinkBasedStateCheker);
+            var duplexSchemeTypeAndLinkDirectionBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, uplinkLinkBasedStateChecker);
+            var duplexSchemeTypeAndLinkBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, downlinkLinkBasedStateChecker);
 
             var driverAttributeList = new List<IDriverAttribute>();
 

@@ -988,7 +988,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             // int.MaxValue with a default of 1. A count of zero or a negative count therefore
             // never reaches the delegate, and at least one subblock instance always exists. Its
             // selector names only the signal, because the count is a property of the whole signal.
-            var carrierOrSubblockIndex = AttributeFactory.CreateIntegerCoercibleAttribute(
+            var numberOfSubblocks = AttributeFactory.CreateIntegerCoercibleAttribute(
                 AttributeAccess.ReadWrite,
                 UpdateBehavior.CommitOnly,
                 ModeAttributes.NumberOfSubblocksId,
@@ -1009,7 +1009,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             // which result is read, not the configuration. Its enum map starts with the single
             // entry 0.
             return RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                carrierOrSubblockIndex,
+                numberOfSubblocks,
                 AttributeFactory.CreateEnumAttribute(
                     AttributeAccess.ReadWrite,
                     UpdateBehavior.DriverSideAndIviDriverProperty,
@@ -1034,11 +1034,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         /// </summary>
         private static List<IRepeatedAttributesCollection> CreateCarrierRepeatedAttributesCollection(int index, RepeatedAttributesCollectionFactory.CreateInstanceDelegate createCarrierInstance)
         {
-            var carrierCollectionCollectionList = new List<IRepeatedAttributesCollection>();
+            var carrierCollectionList = new List<IRepeatedAttributesCollection>();
 
             // The carrier count is clamped to at least 1 in the same way as the subblock count, so
             // every subblock exposes at least one carrier instance to the delegate.
-            carrierCollectionCollectionList.Add(
+            carrierCollectionList.Add(
                 RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
                     AttributeFactory.CreateIntegerCoercibleAttribute(
                         AttributeAccess.ReadWrite,
@@ -1073,7 +1073,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     createCarrierInstance));
 
             // The list always holds exactly one collection, the carrier level for this subblock.
-            return carrierCollectionCollectionList;
+            return carrierCollectionList;
         }
 
         /// <summary>
@@ -1131,7 +1131,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             var selectorStringDict = AttributeUtility.AppendSelectorString(parentIndexAttribute, SubblockSpecifier, index);
             var attributeList = new List<IDriverAttribute>();
 
-            var Trace = AttributeFactory.CreatePointWaveformArrayAttribute(
+            var trace = AttributeFactory.CreatePointWaveformArrayAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.CommitOnly,
                 0,
@@ -1147,7 +1147,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 unit,
                 plotLegendLabels);
 
-            attributeList.Add(Trace);
+            attributeList.Add(trace);
             return attributeList;
         }
 
@@ -1163,7 +1163,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             var selectorStringDict = AttributeUtility.AppendSelectorString(parentIndexAttribute, CarrierSpecifier, index);
             var attributeList = new List<IDriverAttribute>();
 
-            var Trace = AttributeFactory.CreateFloatWaveformAttribute(
+            var trace = AttributeFactory.CreateFloatWaveformAttribute(
                 AttributeAccess.ReadOnly,
                 UpdateBehavior.CommitOnly,
                 0,
@@ -1178,7 +1178,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 Units.VirtualDecibel,
                 System.Double.NaN);
 
-            attributeList.Add(Trace);
+            attributeList.Add(trace);
             return attributeList;
         }
 

@@ -375,10 +375,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
 
         private static List<RFSigAn.IDriverAttribute> CreateCarrierAttributes(RFSigAn.IDriverAttribute parentIndexAttribute, int index)
         {
-            // Despite the variable name, this checker is built with Downlink as its direction, the
-            // same direction the offset limit checker uses. Max Output Power is governed by
-            // whatever direction is passed here, not by the variable name.
-            RFmxSignalAnalyzerNS.LinkDirectionStateChecker linkDirectionIsUplinkStateChecker = new
+            // Built with Downlink as its direction, the same direction the offset limit checker
+            // uses; it governs Max Output Power.
+            RFmxSignalAnalyzerNS.LinkDirectionStateChecker linkDirectionIsDownlinkStateChecker = new
                RFmxSignalAnalyzerNS.LinkDirectionStateChecker(
                AttributeTag.LinkDirection.ToString(),
                RFmxSignalAnalyzerNS.RFmxLinkDirection.Downlink);
@@ -413,7 +412,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 "Max Output Power",
                 AttributeTag.SEM_ComponentCarrier_MaximumOutputPower.ToString(),
                 CarrierFolder,
-               linkDirectionIsUplinkStateChecker,
+               linkDirectionIsDownlinkStateChecker,
                0.0,
                new RFmxSignalAnalyzerNS.DefaultMetricUnitsChecker(Units.DecibelMilliWatts),
                new RFmxSignalAnalyzerNS.DefaultDoubleRangeChecker(double.NegativeInfinity, 38.0),
