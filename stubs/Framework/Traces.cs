@@ -17,7 +17,7 @@ namespace NationalInstruments.InstrumentFramework
     {
         string Label { get; }
 
-        /// <summary>The moniker (ConfigurationLexicon key) that names the trace.</summary>
+        /// <summary>The moniker (TraceMonikers key) that names the trace.</summary>
         string Description { get; }
         IEnumerable<IDriverAttribute> AttributesDeterminingAvailability { get; }
 

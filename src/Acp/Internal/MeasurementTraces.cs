@@ -78,7 +78,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                 modeMarkerCollection,
                 -1,
                 _traceLabel,
-                ConfigurationLexicon.ACPTrace));
+                TraceMonikers.ACPTrace));
 
             // Always holds exactly one trace.
             return traceList;

@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
                 AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.CenterFrequency.ToString()),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.ReferenceLevelInDbmUnit.ToString()),
                 attributesDeterminingIfTraceIsAvailable: CreateAttributesDeterminingTraceAvailability(modeAttributes),
-                hasAssociatedDataCollections: false, modeMarkerCollection, -1, label: _traceLabel, description: ConfigurationLexicon.CHPTrace));
+                hasAssociatedDataCollections: false, modeMarkerCollection, -1, label: _traceLabel, description: TraceMonikers.CHPTrace));
             return collection;
         }
 

@@ -95,16 +95,16 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             // name their x axis (subcarrier, slot or symbol) and are drawn as XY lines.
             var lteTraces = new List<ITrace>()
             {
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePUSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPUSCHConstellationTraceLabel, ConfigurationLexicon.ModAccPUSCHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateNPUSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccNPUSCHConstellationTraceLabel, ConfigurationLexicon.ModAccNPUSCHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePSSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPSSCHConstellationTraceLabel, ConfigurationLexicon.ModAccPSSCHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePDSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, LteStrings.ModAccPDSCHConstellationTraceLabel, ConfigurationLexicon.ModAccPDSCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePUSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPUSCHConstellationTraceLabel, TraceMonikers.ModAccPUSCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateNPUSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccNPUSCHConstellationTraceLabel, TraceMonikers.ModAccNPUSCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePSSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPSSCHConstellationTraceLabel, TraceMonikers.ModAccPSSCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePDSCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, LteStrings.ModAccPDSCHConstellationTraceLabel, TraceMonikers.ModAccPDSCHConstellationTrace),
                 TraceFactory.CreateModAccTrace(
                     CreateTraceRepeatedAttributesCollection(CreateEVMPerSubcarrierTraceSubblockInstance),
                     attributesDeterminingTraceAvailability,
                     Strings.Subcarrier,
                     Strings.ModAccRMSEVMPerSubcarrierTraceLabel,
-                    ConfigurationLexicon.ModAccRMSEVMPerSubcarrierTrace,
+                    TraceMonikers.ModAccRMSEVMPerSubcarrierTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -112,7 +112,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Subcarrier,
                     Strings.ModAccMaxEVMPerSubcarrierTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumEVMPerSubcarrierTrace,
+                    TraceMonikers.ModAccMaximumEVMPerSubcarrierTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -120,7 +120,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Slot,
                     Strings.ModAccRMSEVMPerSlotTraceLabel,
-                    ConfigurationLexicon.ModAccRMSEVMPerSlotTrace,
+                    TraceMonikers.ModAccRMSEVMPerSlotTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -128,7 +128,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Slot,
                     Strings.ModAccMaxEVMPerSlotTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumEVMPerSlotTrace,
+                    TraceMonikers.ModAccMaximumEVMPerSlotTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -136,7 +136,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Slot,
                     LteStrings.ModAccMaxFrequencyErrorPerSlotTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumFrequencyErrorPerSlotTrace,
+                    TraceMonikers.ModAccMaximumFrequencyErrorPerSlotTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -144,7 +144,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccRMSEVMPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccRMSEVMPerSymbolTrace,
+                    TraceMonikers.ModAccRMSEVMPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -152,7 +152,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccMaxEVMPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumEVMPerSymbolTrace,
+                    TraceMonikers.ModAccMaximumEVMPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -160,7 +160,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccEVMHighPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccEVMHighPerSymbolTrace,
+                    TraceMonikers.ModAccEVMHighPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -168,7 +168,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccEVMLowPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccEVMLowPerSymbolTrace,
+                    TraceMonikers.ModAccEVMLowPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -176,7 +176,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccRMSMagnitudeErrorPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccRMSMagnitudeErrorPerSymbolTrace,
+                    TraceMonikers.ModAccRMSMagnitudeErrorPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -184,7 +184,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccMaxMagnitudeErrorPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumMagnitudeErrorPerSymbolTrace,
+                    TraceMonikers.ModAccMaximumMagnitudeErrorPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -192,7 +192,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccRMSPhaseErrorPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccRMSPhaseErrorPerSymbolTrace,
+                    TraceMonikers.ModAccRMSPhaseErrorPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
                 TraceFactory.CreateModAccTrace(
@@ -200,25 +200,25 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     attributesDeterminingTraceAvailability,
                     Strings.Symbol,
                     Strings.ModAccMaxPhaseErrorPerSymbolTraceLabel,
-                    ConfigurationLexicon.ModAccMaximumPhaseErrorPerSymbolTrace,
+                    TraceMonikers.ModAccMaximumPhaseErrorPerSymbolTrace,
                     AxisType.Lines,
                     PlotType.XyLine),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateSRSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccSRSConstellationTraceLabel, ConfigurationLexicon.ModAccSRSConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateQPSKConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccQPSKConstellationTraceLabel, ConfigurationLexicon.ModAccQPSKConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create16QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc16QAMConstellationTraceLabel, ConfigurationLexicon.ModAcc16QAMConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create64QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc64QAMConstellationTraceLabel, ConfigurationLexicon.ModAcc64QAMConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create256QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc256QAMConstellationTraceLabel, ConfigurationLexicon.ModAcc256QAMConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create1024QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc1024QAMConstellationTraceLabel, ConfigurationLexicon.ModAcc1024QAMConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateCSRSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccCSRSConstellationTraceLabel, ConfigurationLexicon.ModAccCSRSConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePBCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPBCHConstellationTraceLabel, ConfigurationLexicon.ModAccPBCHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePCFICHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPCFICHConstellationTraceLabel, ConfigurationLexicon.ModAccPCFICHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePDCCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPDCCHConstellationTraceLabel, ConfigurationLexicon.ModAccPDCCHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePHICHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPHICHConstellationTraceLabel, ConfigurationLexicon.ModAccPHICHConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePSSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPSSConstellationTraceLabel, ConfigurationLexicon.ModAccPSSConstellationTrace),
-                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateSSSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccSSSConstellationTraceLabel, ConfigurationLexicon.ModAccSSSConstellationTrace),
-                TraceFactory.CreateSpectralFlatnessTrace(CreateTraceRepeatedAttributesCollection(CreateSpectralFlatnessTraceSubblockInstance), centerFrequencyAttribute, referenceLevelAttribute, attributesDeterminingTraceAvailability, Strings.ModAccSpectralFlatnessTraceLabel, ConfigurationLexicon.ModAccSpectralFlatnessTrace),
-                TraceFactory.CreateInBandEmissionsTrace(CreateTraceRepeatedAttributesCollection(CreateInBandEmissionsTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ResourceBlock, Strings.ModAccIBETraceLabel, ConfigurationLexicon.ModAccInBandEmissionsTrace),
-                TraceFactory.CreateSubblockInBandEmissionsTrace(CreateTraceRepeatedAttributesCollection(CreateSubblockInBandEmissionsTraceSubblockInstance), attributesDeterminingTraceAvailability, $"Subblock {Strings.ModAccIBETraceLabel}", ConfigurationLexicon.ModAccSubblockInBandEmissionsTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateSRSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccSRSConstellationTraceLabel, TraceMonikers.ModAccSRSConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateQPSKConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccQPSKConstellationTraceLabel, TraceMonikers.ModAccQPSKConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create16QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc16QAMConstellationTraceLabel, TraceMonikers.ModAcc16QAMConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create64QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc64QAMConstellationTraceLabel, TraceMonikers.ModAcc64QAMConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create256QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc256QAMConstellationTraceLabel, TraceMonikers.ModAcc256QAMConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(Create1024QAMConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAcc1024QAMConstellationTraceLabel, TraceMonikers.ModAcc1024QAMConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateCSRSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccCSRSConstellationTraceLabel, TraceMonikers.ModAccCSRSConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePBCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPBCHConstellationTraceLabel, TraceMonikers.ModAccPBCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePCFICHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPCFICHConstellationTraceLabel, TraceMonikers.ModAccPCFICHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePDCCHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPDCCHConstellationTraceLabel, TraceMonikers.ModAccPDCCHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePHICHConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPHICHConstellationTraceLabel, TraceMonikers.ModAccPHICHConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreatePSSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccPSSConstellationTraceLabel, TraceMonikers.ModAccPSSConstellationTrace),
+                TraceFactory.CreateConstellationTrace(CreateTraceRepeatedAttributesCollection(CreateSSSConstellationTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ModAccSSSConstellationTraceLabel, TraceMonikers.ModAccSSSConstellationTrace),
+                TraceFactory.CreateSpectralFlatnessTrace(CreateTraceRepeatedAttributesCollection(CreateSpectralFlatnessTraceSubblockInstance), centerFrequencyAttribute, referenceLevelAttribute, attributesDeterminingTraceAvailability, Strings.ModAccSpectralFlatnessTraceLabel, TraceMonikers.ModAccSpectralFlatnessTrace),
+                TraceFactory.CreateInBandEmissionsTrace(CreateTraceRepeatedAttributesCollection(CreateInBandEmissionsTraceSubblockInstance), attributesDeterminingTraceAvailability, Strings.ResourceBlock, Strings.ModAccIBETraceLabel, TraceMonikers.ModAccInBandEmissionsTrace),
+                TraceFactory.CreateSubblockInBandEmissionsTrace(CreateTraceRepeatedAttributesCollection(CreateSubblockInBandEmissionsTraceSubblockInstance), attributesDeterminingTraceAvailability, $"Subblock {Strings.ModAccIBETraceLabel}", TraceMonikers.ModAccSubblockInBandEmissionsTrace),
             };
             // One trace is returned per entry in this list, and each one is visible or hidden on
             // its own through its state checker.

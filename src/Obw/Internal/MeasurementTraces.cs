@@ -28,7 +28,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Obw.Internal
                 AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.CenterFrequency.ToString()),
                 AttributeUtility.GetAttributeFromTag(modeAttributes, AttributeTag.ReferenceLevelInDbmUnit.ToString()),
                 attributesDeterminingIfTraceIsAvailable: CreateAttributesDeterminingTraceAvailability(modeAttributes),
-                hasAssociatedDataCollections: false, modeMarkerCollection, -1, label: _traceLabel, description: ConfigurationLexicon.OBWTrace));
+                hasAssociatedDataCollections: false, modeMarkerCollection, -1, label: _traceLabel, description: TraceMonikers.OBWTrace));
             return collection;
         }
 

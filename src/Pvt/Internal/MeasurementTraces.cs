@@ -48,7 +48,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
 
             // Only one trace is created. It covers every subblock and carrier through the repeated
             // collection, rather than one trace per carrier.
-            ITrace pvtTrace = CreatePvtTrace(CreatePvtTraceRepeatedAttributesCollection(), heightDependentControls, CreateAttributesDeterminingTraceAvailability(modeAttributes), _traceLabel, ConfigurationLexicon.PVTTrace);
+            ITrace pvtTrace = CreatePvtTrace(CreatePvtTraceRepeatedAttributesCollection(), heightDependentControls, CreateAttributesDeterminingTraceAvailability(modeAttributes), _traceLabel, TraceMonikers.PVTTrace);
 
             traces.Add(pvtTrace);
 

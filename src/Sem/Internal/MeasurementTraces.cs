@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
                 modeMarkerCollection,
                 -1,
                 _traceLabel,
-                ConfigurationLexicon.SEMTrace));
+                TraceMonikers.SEMTrace));
 
             return traceList;
         }

@@ -6,7 +6,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte
     /// Contains property data for each result.
     /// These strings are the moniker string trace keys.
     /// </summary>
-    public static class ConfigurationLexicon
+    public static class TraceMonikers
     {
         /// <summary>
         /// Each key is the moniker string for one result trace; changing a value renames the trace
