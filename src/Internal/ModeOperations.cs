@@ -532,7 +532,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchPdsch64QamConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pdsch64QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation64QAM, constellationTrace).ToEnumerable(); ;
+			pdsch64QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation64QAM, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -540,7 +540,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchPdsch256QamConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pdsch256QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation256QAM, constellationTrace).ToEnumerable(); ;
+			pdsch256QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation256QAM, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -548,7 +548,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchPdsch1024QamConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pdsch1024QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation1024QAM, constellationTrace).ToEnumerable(); ;
+			pdsch1024QAMConstellationArray = new GenericWaveform<ComplexSingle>(Constellation1024QAM, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -564,7 +564,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchDownlinkPbchConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pbchConstellationArray = new GenericWaveform<ComplexSingle>(PBCHConstellation, constellationTrace).ToEnumerable(); ;
+			pbchConstellationArray = new GenericWaveform<ComplexSingle>(PBCHConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -572,7 +572,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchDownlinkPcfichConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pcfichConstellationArray = new GenericWaveform<ComplexSingle>(PCFICHConstellation, constellationTrace).ToEnumerable(); ;
+			pcfichConstellationArray = new GenericWaveform<ComplexSingle>(PCFICHConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -580,7 +580,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchDownlinkPdcchConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			pdcchConstellationArray = new GenericWaveform<ComplexSingle>(PDCCHConstellation, constellationTrace).ToEnumerable(); ;
+			pdcchConstellationArray = new GenericWaveform<ComplexSingle>(PDCCHConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -588,7 +588,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
             int returnVal = LTE.ModAcc.Results.FetchDownlinkPhichConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace);
-			phichConstellationArray = new GenericWaveform<ComplexSingle>(PHICHConstellation, constellationTrace).ToEnumerable(); ;
+			phichConstellationArray = new GenericWaveform<ComplexSingle>(PHICHConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -599,7 +599,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // The PSS constellation is taken from the second output of the synchronization-signal
             // fetch.
             int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref trace, ref constellationTrace);
-			pssConstellationArray = new GenericWaveform<ComplexSingle>(PSSConstellation, constellationTrace).ToEnumerable(); ;
+			pssConstellationArray = new GenericWaveform<ComplexSingle>(PSSConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -610,7 +610,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // The SSS constellation is taken from the first output, which is the reverse of the
             // argument order in the PSS fetch.
             int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace, ref trace);
-			sssConstellationArray = new GenericWaveform<ComplexSingle>(SSSConstellation, constellationTrace).ToEnumerable(); ;
+			sssConstellationArray = new GenericWaveform<ComplexSingle>(SSSConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
 
@@ -790,13 +790,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
         public int FetchPSSCHConstellationTrace(string selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> psschConstellationArray)
         {
 			ComplexSingle[][] constellationTraces = new ComplexSingle[2][];
-			int traceOne = 0;
-			int traceTwo = 1;
-			int returnValue = 0;
 			// The PSSCH fetch returns data and DMRS in a single call, at indices 0 and 1.
-			returnValue = LTE.ModAcc.Results.FetchPsschConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTraces[traceOne], ref constellationTraces[traceTwo]);
+			int returnValue = LTE.ModAcc.Results.FetchPsschConstellationTrace(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTraces[0], ref constellationTraces[1]);
 
-			psschConstellationArray = new[] { new GenericWaveform<ComplexSingle>(DataConstellation, constellationTraces[traceOne]), new GenericWaveform<ComplexSingle>(DMRSConstellation, constellationTraces[traceTwo]) };
+			psschConstellationArray = new[] { new GenericWaveform<ComplexSingle>(DataConstellation, constellationTraces[0]), new GenericWaveform<ComplexSingle>(DMRSConstellation, constellationTraces[1]) };
             return returnValue;
         }
 

@@ -1,4 +1,3 @@
-using NationalInstruments.Common;
 using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
