@@ -595,10 +595,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
 		public int FetchPSSConstellationTrace(string selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> pssConstellationArray)
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
-			ComplexSingle[] trace = new ComplexSingle[0];
+			ComplexSingle[] sssConstellationTrace = new ComplexSingle[0];
             // The PSS constellation is taken from the second output of the synchronization-signal
             // fetch.
-            int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref trace, ref constellationTrace);
+            int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref sssConstellationTrace, ref constellationTrace);
 			pssConstellationArray = new GenericWaveform<ComplexSingle>(PSSConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
@@ -606,10 +606,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
 		public int FetchSSSConstellationTrace(string selectorString, double timeout, out IEnumerable<GenericWaveform<ComplexSingle>> sssConstellationArray)
         {
 			ComplexSingle[] constellationTrace = new ComplexSingle[0];
-			ComplexSingle[] trace = new ComplexSingle[0];
+			ComplexSingle[] pssConstellationTrace = new ComplexSingle[0];
             // The SSS constellation is taken from the first output, which is the reverse of the
             // argument order in the PSS fetch.
-            int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace, ref trace);
+            int returnVal = LTE.ModAcc.Results.FetchSynchronizationSignalConstellation(SelectorStringUtility.RemoveSignalSpecifierFromSelectorString(selectorString), timeout, ref constellationTrace, ref pssConstellationTrace);
 			sssConstellationArray = new GenericWaveform<ComplexSingle>(SSSConstellation, constellationTrace).ToEnumerable();
             return returnVal;
         }
@@ -732,7 +732,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             int i = 0;
             // Both traces share the offsets as X values. The emission and mask arrays are taken to
             // be the same length as the emission array.
-            foreach (var er in subblockInBandEmission)
+            foreach (var emission in subblockInBandEmission)
             {
                 inBandEmissionsTraces[0][i].X = subblockOffsetsInBandEmission[i];
                 inBandEmissionsTraces[0][i].Y = subblockInBandEmission[i];

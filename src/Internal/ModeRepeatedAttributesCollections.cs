@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             var modeRepeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
             // Subblock
-            var subblockIndexAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
+            var numberOfSubblocksAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(
                 propertyAccess: AttributeAccess.ReadWrite,
                 updateBehavior: UpdateBehavior.UpdatesSelectorStrings,
                 id: ModeAttributes.NumberOfSubblocksId,
@@ -50,7 +50,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // value map starts with only index 0, so it is identifies the instance rather than a
             // driver property.
             modeRepeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(
-                indexAttribute: subblockIndexAttribute,
+                indexAttribute: numberOfSubblocksAttribute,
                 valueIdentificationAttribute: AttributeFactory.CreateEnumAttribute<long>(
                     attributeAccessBehavior: AttributeAccessBehavior.MonitorModeReadOnly,
                     updateBehavior: UpdateBehavior.UpdatesMode,
@@ -314,8 +314,8 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
             // The LAA checkers differ in gating. The first requires only TDD, the second requires
             // TDD and uplink, and the third requires TDD and downlink.
             var duplexSchemeTypeStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd);
-            var duplexSchemeTypeAndLinkDirectionBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, uplinkLinkBasedStateChecker);
-            var duplexSchemeTypeAndLinkBasedStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, downlinkLinkBasedStateChecker);
+            var tddAndUplinkStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, uplinkLinkBasedStateChecker);
+            var tddAndDownlinkStateChecker = new DuplexSchemeTypeStateChecker(AttributeTag.DuplexScheme.ToString(), RFmxLteMXDuplexScheme.Tdd, downlinkLinkBasedStateChecker);
 
             var driverAttributeList = new List<IDriverAttribute>();
 
@@ -722,7 +722,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
                 name: "LAA UL Start Position",
                 tag: AttributeTag.ComponentCarrier_LAA_Uplink_StartPosition.ToString(),
                 folder: CarrierFolder,
-                stateChecker: duplexSchemeTypeAndLinkDirectionBasedStateChecker,
+                stateChecker: tddAndUplinkStateChecker,
                 valueMap: new Dictionary<long, string>() { [0] = "00", [1] = "01", [2] = "10", [3] = "11" },
                 defaultValue: 0,
                 isFetchable: true,
@@ -738,7 +738,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
                 name: "LAA UL Ending Symbol",
                 tag: AttributeTag.ComponentCarrier_LAA_Uplink_EndingSymbol.ToString(),
                 folder: CarrierFolder,
-                stateChecker: duplexSchemeTypeAndLinkDirectionBasedStateChecker,
+                stateChecker: tddAndUplinkStateChecker,
                 valueMap: new Dictionary<long, string>() { [12] = "12", [13] = "13" },
                 defaultValue: 13,
                 isFetchable: true,
@@ -754,7 +754,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
                 name: "LAA DL Starting Symbol",
                 tag: AttributeTag.ComponentCarrier_LAA_Downlink_StartingSymbol.ToString(),
                 folder: CarrierFolder,
-                stateChecker: duplexSchemeTypeAndLinkBasedStateChecker,
+                stateChecker: tddAndDownlinkStateChecker,
                 valueMap: new Dictionary<long, string>() { [0] = "0", [7] = "7" },
                 defaultValue: 0L,
                 isFetchable: true,
@@ -770,7 +770,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Internal
                 name: "LAA DL Number of Ending Symbols",
                 tag: AttributeTag.ComponentCarrier_LAA_Downlink_NumberOfEndingSymbols.ToString(),
                 folder: CarrierFolder,
-                stateChecker: duplexSchemeTypeAndLinkBasedStateChecker,
+                stateChecker: tddAndDownlinkStateChecker,
                 valueMap: new Dictionary<long, string>() { [3] = "3", [6] = "6", [9] = "9", [10] = "10", [11] = "11", [12] = "12", [14] = "14" },
                 defaultValue: 14,
                 isFetchable: true,

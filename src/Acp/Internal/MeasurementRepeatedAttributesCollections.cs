@@ -68,7 +68,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                     new DefaultStateChecker(),
                     new Dictionary<long, string> { { 0, "0" } },
                     0),
-                new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateSubblockInstance)));
+                CreateSubblockInstance));
 
             return repeatedAttributesCollections;
         }
@@ -271,14 +271,14 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
 
         static List<IRepeatedAttributesCollection> CreateSubblockRepeatedAttributesCollections(IRepeatedAttributesCollection parent, int index)
         {
-            var repeatedAtributesCollections = new List<IRepeatedAttributesCollection>();
+            var repeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
             // Carrier collections are added before offset collections, which fixes the order in
             // which a subblock's child collections appear.
-            repeatedAtributesCollections.AddRange(CreateCarrierRepeatedAttributesGroup(index));
-            repeatedAtributesCollections.AddRange(CreateOffsetRepeatedAttributesGroup(index));
+            repeatedAttributesCollections.AddRange(CreateCarrierRepeatedAttributesGroup(index));
+            repeatedAttributesCollections.AddRange(CreateOffsetRepeatedAttributesGroup(index));
 
-            return repeatedAtributesCollections;
+            return repeatedAttributesCollections;
         }
 
         static List<IRepeatedAttributesCollection> CreateCarrierRepeatedAttributesGroup(int index)
@@ -318,7 +318,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                     new DefaultStateChecker(),
                     new Dictionary<long, string> { { 0, "0" } },
                     0),
-                new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateCarrierInstance)));
+                CreateCarrierInstance));
 
             return list;
         }
@@ -329,7 +329,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
 
             // One selector dictionary is built per subblock and shared by the offset count
             // attribute and the offset index attribute, so both address the same subblock.
-            var selectorDictionaryInverse = CreateSubblockSelectorDictionary(index);
+            var subblockSelectorDictionary = CreateSubblockSelectorDictionary(index);
 
             // The offset count is not set directly; it is the sum of the EUTRA, UTRA and GSM
             // offset counts for this subblock, so changing any of those three resizes the offset
@@ -338,7 +338,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                 AttributeAccess.MonitorModeReadOnly,
                 UpdateBehavior.Constructive,
                 new int[] { NumberOfEutraOffsetsAttributeId, NumberOfUtraOffsetsAttributeId, NumberOfGsmOffsetsAttributeId },
-                selectorDictionaryInverse,
+                subblockSelectorDictionary,
                 false,
                 "Number of Offsets",
                 AttributeTag.ACP_Offset_CalculatedNumberOfOffsets.ToString(),
@@ -353,7 +353,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                     AttributeAccessBehavior.MonitorModeReadOnly,
                     UpdateBehavior.RequestOnly,
                     0,
-                    selectorDictionaryInverse,
+                    subblockSelectorDictionary,
                     false,
                     false,
                     "Offset Index",
@@ -362,7 +362,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
                     new DefaultStateChecker(),
                     new Dictionary<long, string> { { 0, "0" } },
                     0),
-                new RepeatedAttributesCollectionFactory.CreateInstanceDelegate(CreateOffsetInstance)));
+                CreateOffsetInstance));
 
             return list;
         }

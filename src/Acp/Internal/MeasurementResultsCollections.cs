@@ -32,7 +32,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
 
             var numberOfSubblocksAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
                 "Number of Subblocks", AttributeTag.ACP_Result_NumberofSubblocks.ToString(), SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfSubblocksAttribute,
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Output, UpdateBehavior.Immutable, 0,
@@ -147,7 +147,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
 
             var numberOfComponentCarriersAttribute = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 3145743, new Dictionary<string, int>() { { "LTESignal", 0 }, { "LTEsubblock", index } }, true, true,
                 "Number of Component Carriers", AttributeTag.Results_ComponentCarrier_NumberofComponentCarriers.ToString(), CarrierFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             repeatedAttributesCollections.Add(RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfComponentCarriersAttribute,
                 AttributeFactory.CreateEnumAttribute<long>(AttributeAccess.Output, UpdateBehavior.Immutable, 0,

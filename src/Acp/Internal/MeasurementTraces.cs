@@ -2,7 +2,6 @@ using NationalInstruments.InstrumentFramework.RFmx.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn;
 using NationalInstruments.InstrumentFramework.RFSigAn.Resources;
 using System.Collections.Generic;
-using System.Linq;
 using AttributeFactory = NationalInstruments.InstrumentFramework.RFmx.RFSigAn.AttributeFactory;
 using TraceFactory = NationalInstruments.InstrumentFramework.RFSigAn.TraceFactory;
 
@@ -57,13 +56,10 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Acp.Internal
         };
 
         /// <summary>
-        /// Builds a single ACP trace; modeRepeatedAttributesCollections is not read here.
+        /// Builds a single ACP trace; measurementResultCollections is not read here.
         /// </summary>
-        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
+        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection modeMarkerCollection)
         {
-            // Cast throws if any mode attribute is not an IRFmxAttribute.
-            var rfmxModeAttributes = modeAttributes.Cast<IRFmxAttribute>();
-
             var traceList = new List<ITrace>();
 
             // create trace object and add to trace list

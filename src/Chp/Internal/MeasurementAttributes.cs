@@ -186,7 +186,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
                 stateChecker: new DefaultStateChecker(),
                 defaultValue: 10,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.None),
-                rangeChecker: new DefaultIntegerRangeChecker(1, 2147483647),
+                rangeChecker: new DefaultIntegerRangeChecker(1, int.MaxValue),
                 true));
 
             // The trailing comma in the mappings is legal C#; the keys 0 to 4 must stay contiguous

@@ -17,7 +17,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
 
         public static IEnumerable<IRepeatedAttributesCollection> CreateResultsCollections()
         {
-            var measurement = new List<IRepeatedAttributesCollection>();
+            var collections = new List<IRepeatedAttributesCollection>();
 
             // Subblock count drives how many per-subblock groups the collection holds; its range
             // starts at 1 and its default is 1, so at least one group always exists.
@@ -39,9 +39,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
                      SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag),
                      new Dictionary<long, string>() { { 0, "0" } }, 0, isResult: true, isInitializable: false),
                  CreateSubblockResultsInstance);
-            measurement.Add(numberOfSubblocksCollection);
+            collections.Add(numberOfSubblocksCollection);
 
-            return measurement;
+            return collections;
         }
 
         /// <summary>

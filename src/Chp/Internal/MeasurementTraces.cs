@@ -18,7 +18,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Chp.Internal
 
         public static IEnumerable<ITrace> CreateMeasurementTraces(
             IEnumerable<IDriverAttribute> modeAttributes,
-            IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections,
+            IEnumerable<IRepeatedAttributesCollection> measurementResultCollections,
             IMarkerCollection modeMarkerCollection)
         {
             var collection = new List<ITrace>();

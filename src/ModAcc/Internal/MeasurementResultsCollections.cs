@@ -233,7 +233,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 });
             // Unlike the uplink-only checker, this one accepts either sidelink or uplink. Entries
             // that use it remain visible for sidelink signals as well.
-            var ResultsUplinkStateChecker = new VisibilityStateChecker(
+            var uplinkOrSidelinkStateChecker = new VisibilityStateChecker(
                 new List<IStateChecker>()
                 {
                     measurementStateChecker,
@@ -967,7 +967,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 displayName: "In-Band Emission Margin",
                 tag: AttributeTag.ModAcc_Results_InBandEmissionMargin.ToString(),
                 folder: CarrierFolder,
-                stateChecker: ResultsUplinkStateChecker,
+                stateChecker: uplinkOrSidelinkStateChecker,
                 defaultValue: double.NaN,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Decibels),
                 checker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -987,7 +987,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 displayName: "Spectral Flatness Range1-Max to Range1-Min",
                 tag: AttributeTag.ModAcc_Results_SpectralFlatness_Range1MaxtoRange1Min.ToString(),
                 folder: CarrierFolder,
-                stateChecker: ResultsUplinkStateChecker,
+                stateChecker: uplinkOrSidelinkStateChecker,
                 defaultValue: double.NaN,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Decibels),
                 checker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -1006,7 +1006,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 displayName: "Spectral Flatness Range2-Max to Range2-Min",
                 tag: AttributeTag.ModAcc_Results_SpectralFlatness_Range2MaxtoRange2Min.ToString(),
                 folder: CarrierFolder,
-                stateChecker: ResultsUplinkStateChecker,
+                stateChecker: uplinkOrSidelinkStateChecker,
                 defaultValue: double.NaN,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Decibels),
                 checker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),
@@ -1025,7 +1025,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                 displayName: "Spectral Flatness Range1-Max to Range2-Min",
                 tag: AttributeTag.ModAcc_Results_SpectralFlatness_Range1MaxtoRange2Min.ToString(),
                 folder: CarrierFolder,
-                stateChecker: ResultsUplinkStateChecker,
+                stateChecker: uplinkOrSidelinkStateChecker,
                 defaultValue: double.NaN,
                 unitsChecker: new DefaultMetricUnitsChecker(Units.Decibels),
                 checker: new DefaultDoubleRangeChecker(double.NegativeInfinity, double.PositiveInfinity),

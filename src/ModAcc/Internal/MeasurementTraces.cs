@@ -718,7 +718,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         /// </summary>
         private static IRepeatedAttributeGroup CreateInBandEmissionsTraceCarrierInstance(IRepeatedAttributesCollection parent, int index)
         {
-            var commonParameters = CreateWaveformTraceAttributes(
+            var traceAttributes = CreateWaveformTraceAttributes(
                     parent.IndexAttribute,
                     index,
                     Strings.ModAccIBETraceLabel,
@@ -728,7 +728,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     CreateUplinkOrSidelinkTraceStateChecker());
             // The mask is appended after the emissions trace, so the emissions stay first in the
             // group. Keep this order if anything downstream reads the attributes by position.
-            commonParameters.AddRange(CreateWaveformTraceAttributes(
+            traceAttributes.AddRange(CreateWaveformTraceAttributes(
                     parent.IndexAttribute,
                     index,
                     LteStrings.ModAccInBandEmissionMaskPlotLabel,
@@ -737,7 +737,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     new DefaultMetricUnitsChecker(Units.DecibelRelativeToCarrier),
                     CreateUplinkOrSidelinkTraceStateChecker()));
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(
-                commonParameters,
+                traceAttributes,
                 new List<IRepeatedAttributesCollection>());
         }
 
@@ -748,7 +748,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
         /// </summary>
         private static IRepeatedAttributeGroup CreateSpectralFlatnessTraceCarrierInstance(IRepeatedAttributesCollection parent, int index)
         {
-            var commonParameters = CreateSpectrumTraceAttributes(
+            var traceAttributes = CreateSpectrumTraceAttributes(
                     parent.IndexAttribute,
                     index,
                     Strings.ModAccSpectralFlatnessTraceLabel,
@@ -758,7 +758,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     CreateUplinkOrSidelinkTraceStateChecker());
             // The upper limit follows the measured spectrum, so the measured trace keeps the first
             // position in the list.
-            commonParameters.AddRange(CreateSpectrumTraceAttributes(
+            traceAttributes.AddRange(CreateSpectrumTraceAttributes(
                     parent.IndexAttribute,
                     index,
                     LteStrings.ModAccSpectralFlatnessUpperMaskPlotLabel,
@@ -768,7 +768,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
                     CreateUplinkOrSidelinkTraceStateChecker()));
             // The lower limit goes last. The measured trace and both limits must share one state
             // checker kind, or a mask could show without its trace.
-            commonParameters.AddRange(CreateSpectrumTraceAttributes(
+            traceAttributes.AddRange(CreateSpectrumTraceAttributes(
                     parent.IndexAttribute,
                     index,
                     LteStrings.ModAccSpectralFlatnessLowerMaskPlotLabel,
@@ -779,7 +779,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.ModAcc.Internal
             // The group gets no child collections, because carrier is the deepest level of the
             // hierarchy.
             return RepeatedAttributeGroupFactory.CreateRepeatedAttributeGroup(
-                commonParameters,
+                traceAttributes,
                 new List<IRepeatedAttributesCollection>());
         }
 

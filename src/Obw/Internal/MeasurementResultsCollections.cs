@@ -16,11 +16,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Obw.Internal
 
         public static IEnumerable<IRepeatedAttributesCollection> CreateResultsCollections()
         {
-            var measurement = new List<IRepeatedAttributesCollection>();
+            var collections = new List<IRepeatedAttributesCollection>();
 
             // Subblock count drives how many per-subblock groups the collection holds; its range
             // starts at 1 and its default is 1, so at least one group always exists.
-            var numberOfObws = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly,
+            var numberOfSubblocks = AttributeFactory.CreateIntegerCoercibleAttribute(AttributeAccess.ReadOnly,
                UpdateBehavior.AffectsResultsAndTraces,
                ModeAttributes.NumberOfSubblocksId,
                new Dictionary<string, int>() { { "LTESignal", 0 } },
@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Obw.Internal
 
             // Each entry of this collection is built by CreateSubblockResultsInstance with its
             // index, so subblock groups are created on demand as the count changes.
-            var numberOfObwsCollection = RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfObws,
+            var numberOfSubblocksCollection = RepeatedAttributesCollectionFactory.CreateRepeatedAttributesCollection(numberOfSubblocks,
                  AttributeFactory.CreateEnumAttribute<long>(
                      AttributeAccess.ReadOnly, UpdateBehavior.AffectsResults, 0,
                      new Dictionary<string, int>() { { "LTESignal", 0 }, { "LTEResult", 0 } },
@@ -38,9 +38,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Obw.Internal
                      SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag),
                      new Dictionary<long, string>() { { 0, "0" } }, 0, isResult: true, isInitializable: false),
                  CreateSubblockResultsInstance);
-            measurement.Add(numberOfObwsCollection);
+            collections.Add(numberOfSubblocksCollection);
 
-            return measurement;
+            return collections;
         }
 
         /// <summary>

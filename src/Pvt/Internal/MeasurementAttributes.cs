@@ -37,7 +37,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             attributes.Add(AttributeFactory.CreateIntegerAttribute(AttributeAccess.ReadWrite, UpdateBehavior.Independent,
                 3182601, new Dictionary<string, int> { { "LTESignal", 0 } },
                 true, false, "Averaging Count", nameof(AttributeTag.PVT_Averaging_Count), MeasurementFolder, new DefaultStateChecker(), 10L,
-                new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(1L, 2147483647L), true));
+                new DefaultMetricUnitsChecker(Units.None), new DefaultIntegerRangeChecker(1L, int.MaxValue), true));
 
             // Type 0 is RMS and 1 is Log, defaulting to RMS; it is not in the data-capture list,
             // unlike method, enabled and count.

@@ -30,7 +30,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             // LTE.PVT.Results.NumberOfSubblocks
             var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { "LTESignal", 0 } }, true, true,
                 "Number of Subblocks", AttributeTag.PVT_Result_NumberofSubblocks.ToString(), SubblockFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             // The subblock count drives how many subblock groups exist. The index attribute is
             // immutable with the single choice "0" because the collection sets the index per
@@ -139,7 +139,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             // LTE.PVT.Result.ComponentCarrier.NumberOfComponentCarriers
             var numberOfComponentCarriersAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 3145743, new Dictionary<string, int>() { { "LTESignal", 0 }, { "LTEsubblock", index } }, true, true,
                 "Number of Component Carriers", AttributeTag.Results_ComponentCarrier_NumberofComponentCarriers.ToString(), CarrierFolder, new MeasurementResultStateChecker(_measurementEnabledTag), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             // The carrier index selector adds a subblock-result key with the subblock index.
             // CreateComponentCarrierResultsInstance then appends the carrier key for each carrier.

@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
         private const string SubblockSpecifier = "LTEsubblock";
         private const string CarrierSpecifier = "LTEcarrier";
 
-        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
+        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection modeMarkerCollection)
         {
             var traces = new List<ITrace>();
 
@@ -61,7 +61,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             // and a trace tag, so the trace tree is sized separately from the result tree.
             var numberOfSubblocksAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Input, UpdateBehavior.StateDependency, ModeAttributes.NumberOfSubblocksId, new Dictionary<string, int>() { { SignalSpecifier, 0 } }, true, false,
                 "Number of Subblocks", AttributeTag.PVT_Trace_NumberofSubblocks.ToString(), SubblockFolder, new DefaultStateChecker(), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             return CreateRepeatedAttributesCollection(numberOfSubblocksAttribute,
                 CreateEnumAttribute<long>(AttributeAccess.Input, UpdateBehavior.Immutable, 0,
@@ -76,12 +76,12 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
         /// </summary>
         private static List<IDriverAttribute> CreatePvtTraceAttributes(IDriverAttribute parentIndexAttribute, int index)
         {
-            var comparatorConcatentatedSelectorString = AttributeUtility.AppendSelectorString(parentIndexAttribute, CarrierSpecifier, index);
+            var carrierSelectorString = AttributeUtility.AppendSelectorString(parentIndexAttribute, CarrierSpecifier, index);
             List<IDriverAttribute> attributes = new List<IDriverAttribute>();
-            var signalPowerTraceAttribute = CreateFloatWaveformAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 0, comparatorConcatentatedSelectorString, true,
+            var signalPowerTraceAttribute = CreateFloatWaveformAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 0, carrierSelectorString, true,
                 Strings.PvtSignalPowerTrace, AttributeTag.PVT_Trace_SignalPowerTrace.ToString(), string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), StaticModeOperations.FetchPvtSignalPowerTrace,
                 new DefaultMetricUnitsChecker(Units.PowerRatio), Units.Time, double.NaN);
-            var pvtAbsoluteLimitTraceAttribute = CreateFloatWaveformAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 0, comparatorConcatentatedSelectorString, true,
+            var pvtAbsoluteLimitTraceAttribute = CreateFloatWaveformAttribute(AttributeAccess.Output, UpdateBehavior.StateDependency, 0, carrierSelectorString, true,
                 Strings.PvtAbsoluteLimitTrace, AttributeTag.PVT_Trace_AbsoluteLimitTrace.ToString(), string.Empty, new MeasurementTraceStateChecker(_measurementEnabledTag, _measurementTraceEnabledTag), StaticModeOperations.FetchPvtAbsoluteLimitTrace,
                 new DefaultMetricUnitsChecker(Units.PowerRatio), Units.Time, double.NaN);
 
@@ -118,19 +118,15 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
         {
             var carrierRepeatedAttributesCollections = new List<IRepeatedAttributesCollection>();
 
-            // This is a second name for the same list, so additions through it show up in the
-            // returned list.
-            List<IRepeatedAttributesCollection> carrierRepeatedAttributesCollection = carrierRepeatedAttributesCollections;
-
             // The carrier count is read per subblock through the subblock selector key. It is
             // coerced to at least 1, so every subblock has at least one carrier trace group.
             var numberOfComponentCarriersAttribute = CreateIntegerCoercibleAttribute(AttributeAccess.Input, UpdateBehavior.StateDependency, 3145743, new Dictionary<string, int>() { { SignalSpecifier, 0 }, { SubblockSpecifier, index } }, true, false,
                 "Number of Component Carriers", AttributeTag.PVT_Trace_ComponentCarrier_NumberofComponentCarriers.ToString(), CarrierFolder, new DefaultStateChecker(), 1L, new DefaultMetricUnitsChecker(Units.Unitless),
-                new Range(1L, 2147483647L), true);
+                new Range(1L, int.MaxValue), true);
 
             // The index selector keys signal, result and subblock. CreateCarrierInstance appends
             // the carrier specifier with the carrier's own index.
-            carrierRepeatedAttributesCollection.Add(CreateRepeatedAttributesCollection(numberOfComponentCarriersAttribute,
+            carrierRepeatedAttributesCollections.Add(CreateRepeatedAttributesCollection(numberOfComponentCarriersAttribute,
                 CreateEnumAttribute<long>(AttributeAccess.Input, UpdateBehavior.Immutable, 0,
                     new Dictionary<string, int>() { { SignalSpecifier, 0 }, { ResultSpecifier, 0 }, { SubblockSpecifier, index } }, false, false,
                     "Component Carrier Index", AttributeTag.PVT_Trace_ComponentCarrier_CarrierIndex.ToString(), CarrierFolder, new DefaultStateChecker(), new Dictionary<long, string>() { { 0L, "0" } }, 0L, true, false),
@@ -144,11 +140,11 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Pvt.Internal
             List<IDriverAttribute> attributes = CreatePvtTraceAttributes(parent.IndexAttribute, index);
 
             // Create Subcollections
-            List<IRepeatedAttributesCollection> pvtTraceCollection = new List<IRepeatedAttributesCollection>(0);
+            List<IRepeatedAttributesCollection> emptyRepeatedAttributesCollections = new List<IRepeatedAttributesCollection>(0);
 
             // A carrier is a leaf group: it holds the two waveform attributes and no nested
             // collections.
-            return CreateRepeatedAttributeGroup(attributes, pvtTraceCollection);
+            return CreateRepeatedAttributeGroup(attributes, emptyRepeatedAttributesCollections);
         }
     }
 }

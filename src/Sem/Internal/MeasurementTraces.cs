@@ -29,9 +29,9 @@ namespace NationalInstruments.InstrumentFramework.RFmx.Lte.Sem.Internal
         };
 
         /// <summary>
-        /// Builds a single SEM trace; modeRepeatedAttributesCollections is not read here.
+        /// Builds a single SEM trace; measurementResultCollections is not read here.
         /// </summary>
-        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> modeRepeatedAttributesCollections, IMarkerCollection modeMarkerCollection)
+        public static IEnumerable<ITrace> CreateMeasurementTraces(IEnumerable<IDriverAttribute> modeAttributes, IEnumerable<IRepeatedAttributesCollection> measurementResultCollections, IMarkerCollection modeMarkerCollection)
         {
             var traceList = new List<ITrace>();
 

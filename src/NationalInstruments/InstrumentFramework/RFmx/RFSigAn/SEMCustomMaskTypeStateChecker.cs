@@ -46,17 +46,17 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
             // The link direction is always read, even when the base checker has already disabled
             // the attribute, so it must exist in the collection.
             _linkDirectionAttribute = _linkDirectionAttribute ?? (EnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _linkDirectionAttributeTag);
-            RFmxLinkDirection ld = (RFmxLinkDirection)_linkDirectionAttribute.CurrentValue;
+            RFmxLinkDirection linkDirection = (RFmxLinkDirection)_linkDirectionAttribute.CurrentValue;
             // Only the mask type of the current link direction is consulted; the other two are not
             // looked up.
-            if (ld == RFmxLinkDirection.Downlink)
+            if (linkDirection == RFmxLinkDirection.Downlink)
             {
                 _downLinkMaskTypeAttribute = _downLinkMaskTypeAttribute ?? (EnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _downLinkMaskTypeAttributeTag);
                 // Downlink: enabled only while the base check passed and the downlink mask type is
                 // custom.
                 enabled = enabled && _downLinkMaskTypeAttribute.CurrentValue == CustomMaskType;
             }
-            else if (ld == RFmxLinkDirection.Uplink)
+            else if (linkDirection == RFmxLinkDirection.Uplink)
             {
                 _upLinkMaskTypeAttribute = _upLinkMaskTypeAttribute ?? (EnumAttribute<long>)AttributeUtility.GetAttributeFromTag(attributes, _upLinkMaskTypeAttributeTag);
                 enabled = enabled && _upLinkMaskTypeAttribute.CurrentValue == CustomMaskType;
