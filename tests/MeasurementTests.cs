@@ -40,7 +40,7 @@ namespace Lte.Tests
             var host = new PluginHost("result:: | Obw.Spectrum = 1.9e9 1e5 : -20 -21\nresult::/subblock1 | 3170323 = 9e6");
             Assert.Equal(3170304, host.Mode.MeasurementEnabledAttributeIdentifiersByName["Occupied Bandwidth"]);
             var byTag = host.ModeAttributes.Concat(host.Measurements.SelectMany(m => m.Attributes)).GroupBy(x => x.Tag).ToDictionary(x => x.Key, x => x.First());
-            byTag["SelectedPort"] = new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.NoUpdate, 3149821, null, "Selected Port", "SelectedPort", "", null, "");
+            byTag["SelectedPort"] = new StringAttribute(AttributeAccess.ReadWrite, UpdateBehavior.NoUpdate, host.Mode.SelectedPortAttributeInfo.Identifier, null, "Selected Port", "SelectedPort", "", null, "");
             Assert.Contains(byTag["OBW_AllTracesEnabled"], host.Mode.GetAttributesThatOverrideDriverDefault(byTag, null));
             Assert.Equal(2, host.Fetch(host.Measurement("Occupied Bandwidth"), "OBW_Trace_SpectrumTrace").CurrentValue.Single().PointCount);
             host.Set("OBW_Result_NumberofSubblocks", "2");

@@ -1,5 +1,5 @@
 // Stand-in for the vendor's common enumerable helpers (NationalInstruments.EnumerableHelper): the
-// three extensions the plug-in calls, done for real.
+// extensions the plug-in calls, done for real.
 using System;
 using System.Collections.Generic;
 using System.Linq;

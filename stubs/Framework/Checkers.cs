@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using NationalInstruments.InstrumentFramework.RFSigAn;
+using NationalInstruments.RFmx.LteMX;
 
 namespace NationalInstruments.InstrumentFramework
 {
@@ -173,7 +174,7 @@ namespace NationalInstruments.InstrumentFramework.RFmx.RFSigAn
     /// <summary>Shown for TDD (duplex scheme value 1).</summary>
     public class ULDLConfigurationStateChecker : ValueStateChecker
     {
-        public ULDLConfigurationStateChecker(string duplexSchemeTag) : base(duplexSchemeTag, true, 1) { }
+        public ULDLConfigurationStateChecker(string duplexSchemeTag) : base(duplexSchemeTag, true, (long)RFmxLteMXDuplexScheme.Tdd) { }
     }
 
     /// <summary>Shown for the Dynamic Range measurement method (value 1); the offset itself is editable while its auto is off.</summary>
